@@ -3,7 +3,7 @@ using System;
 
 public partial class guiMenu {
 	
-	public override void displaySearchingItems()
+	public virtual void displaySearchingItems()
 	{
 		GUI.skin = searchSkin;
 		
@@ -287,7 +287,7 @@ public partial class guiMenu {
 	}
 	
 	
-	public override void drawSearchType(Rect drawRegion)
+	public virtual void drawSearchType(Rect drawRegion)
 	{
 		// The query panel is drawn only when no results, search, "added" notice or short-string
 		// warning is showing.
@@ -364,7 +364,7 @@ public partial class guiMenu {
 		GUI.skin = vbSkin;
 	}
 	
-	public override void displayScreenshot()
+	public virtual void displayScreenshot()
 	{
 		GUI.skin = popupsSkin;
 		GUI.BeginGroup(screenshotRect);
@@ -395,7 +395,7 @@ public partial class guiMenu {
 		GUI.skin= vbSkin;
 	}
 	
-	public override void displayQuiz(int windowID)
+	public virtual void displayQuiz(int windowID)
 	{
 		GUI.Label(new Rect(10*guiModifier(),39*guiModifier(),300*guiModifier(),35*guiModifier()),"Is the kneebone connected to the neck bone?");
 		if(GUI.Button(new Rect(360*guiModifier(),0,45*guiModifier(),30*guiModifier()), "", "noBG"))
@@ -404,7 +404,7 @@ public partial class guiMenu {
 	}
 
 	
-	public override void displayMarketing(int windowID)
+	public virtual void displayMarketing(int windowID)
 	{    
 		//Exit
 		if(GUI.Button(new Rect(Screen.width/2+357*guiModifier(),Screen.height/2-186*guiModifier(),40*guiModifier(),40*guiModifier()), "", "noBG"))
@@ -429,7 +429,7 @@ public partial class guiMenu {
 		
 }
 	
-	public override void displayAddedObject(string objName)
+	public virtual void displayAddedObject(string objName)
 	{
 		//Need this workaround to make the boxes appear the same width as the largest string
 		int boxHeight = 0;

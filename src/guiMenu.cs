@@ -298,6 +298,8 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
     // "RefMan", "Main Camera" and "systemLoadBarFill" must exist when Awake runs.
     this.referenceManager = (ReferenceManager) UnityEngine.GameObject.Find("RefMan").GetComponent("ReferenceManager");
     this.circulatoryViews = new System.Collections.Generic.List<quickviewsObject>();
+    this.imageViews = new System.Collections.Generic.List<quickviewsObject>();
+    this.movieViews = new System.Collections.Generic.List<quickviewsObject>();
     this.ancestorList = new UnityScript.Lang.Array();
     UnityEngine.GameObject main = null;
     main = UnityEngine.GameObject.Find("Main Camera");

@@ -11,8 +11,8 @@ public class loadFirstScene : MonoBehaviour {
 
 
 	/// <summary>
-	/// Both flags start true, so Update loads level 1 as soon as it can be streamed, and the plugin
-	/// notification branch is not reached unless something resets pluginReady.
+	/// Both flags start true, so Update loads level 1 once, as soon as it can be streamed, and the
+	/// plugin notification branch is not reached unless something resets pluginReady.
 	/// </summary>
 	public virtual void Awake()
 	{
@@ -49,6 +49,7 @@ public class loadFirstScene : MonoBehaviour {
 		if(jsStart == boo && Application.CanStreamedLevelBeLoaded(1))
 		{
 			Application.LoadLevel(1);
+			jsStart = false;
 		}
 		else if(Application.CanStreamedLevelBeLoaded(1))
 		{

@@ -132,6 +132,7 @@ public class systemLoadingBar : MonoBehaviour
 				}
 			}
 		}
+		Debug.Log("Definitions read for " + definitionsHash.Count + " IDs.");
 		fill.guiTexture.enabled = false;
 		finishedLoading = false;
 		textAsset = null;
@@ -200,6 +201,7 @@ public class systemLoadingBar : MonoBehaviour
 				}
 			}
 		}
+		Debug.Log(fileName + ": " + views.Count + " views read.");
 		textAsset = null;
 	}
 
