@@ -291,6 +291,7 @@ namespace UnityEngine
 			Input.mouseUp = false;
 			pressKey = null;
 			Frame();
+			Frame();
 		}
 
 		/// <summary>Clicks the first control of the last frame whose text, else style, is the given one.</summary>
