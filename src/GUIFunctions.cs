@@ -48,8 +48,8 @@ public class GUIFunctions : MonoBehaviour {
 	/// </summary>
 	public virtual void resetAll(string inValue)
 	{
-		resetView(inValue);
 		timelineManagerFunctionsReference.applyView(timelineManagerFunctionsReference.currentView);
+		resetView(inValue);
 	}
 
 	public virtual void showAllActive(string inValue)

@@ -29,5 +29,25 @@ public static class Viewer
 		return condition();
 	}
 
+	/// <summary>Clicks the centre of a structure as the main camera shows it.</summary>
+	public static void ClickOn(string name)
+	{
+		Vector3 at = GameObject.Find(name).transform.position, eye = GameObject.Find("Main Camera").transform.position;
+		float f = Screen.height / (at.z - eye.z);
+		Player.Click(Screen.width / 2 + (at.x - eye.x) * f, Screen.height / 2 - (at.y - eye.y) * f);
+	}
+
+	/// <summary>Home, Explore, and the quick view with the given short name opened.</summary>
+	public static void Explore(string view)
+	{
+		Start();
+		Player.Click("ExploreLand");
+		WaitUntil(() => Drawn("Atlas: Circulatory Anatomy"), 2);
+		Player.Click(view);
+		Player.Wait(1);
+	}
+
+	public static GameObject Selected { get { return Get<SelectionFunctions>().lastSelectedObject; } }
+
 	public static bool Errors { get { return Player.log.Any(l => l.StartsWith("[error]")); } }
 }
