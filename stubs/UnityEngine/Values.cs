@@ -140,7 +140,11 @@ namespace UnityEngine
 		public static ThreadPriority backgroundLoadingPriority { get; set; }
 		public static int loadedLevel { get; internal set; }
 
-		public static void CaptureScreenshot(string path) { System.IO.File.WriteAllBytes(path, Player.Framebuffer().EncodeToPNG()); }
+		public static void CaptureScreenshot(string path)
+		{
+			System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path)));
+			System.IO.File.WriteAllBytes(path, Player.Framebuffer().EncodeToPNG());
+		}
 		public static void OpenURL(string url) { Player.Output("[url] " + url); }
 		public static void ExternalEval(string script) { Player.Output("[page] eval " + script); }
 		public static void ExternalCall(string function, params object[] args) { Player.Output("[page] " + function + "(" + string.Join(", ", args) + ")"); }
