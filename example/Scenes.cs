@@ -18,6 +18,8 @@ public static class Scenes
 	public static void Register()
 	{
 		Player.Reset();
+		// The automated thumbnails are written to screenshots/hd beside the data folder.
+		Directory.CreateDirectory(Path.Combine(Application.dataPath, "..", "screenshots", "hd"));
 		Player.RegisterLevel(0, "start", () => new GameObject("Dispatcher").AddComponent<loadFirstScene>());
 		Player.RegisterLevel(1, "main", BuildMain);
 		Player.RegisterLevel(2, "full_body", BuildContent);

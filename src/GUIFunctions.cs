@@ -76,7 +76,15 @@ public class GUIFunctions : MonoBehaviour {
 		}
 	}
 
-	public virtual void solidSelectedObjects() { forSelection("solid"); }
+	/// <summary>
+	/// Solid is the shown, opaque state, so a hidden selection is shown as well.
+	/// </summary>
+	public virtual void solidSelectedObjects()
+	{
+		forSelection("show");
+		forSelection("solid");
+	}
+
 	public virtual void transparentSelectedObjects() { forSelection("fade"); }
 	public virtual void hideSelectedObjects() { forSelection("hide"); }
 	public virtual void showSelectedObjects() { forSelection("show"); }

@@ -49,7 +49,7 @@ public class loadFirstScene : MonoBehaviour {
 		if(jsStart == boo && Application.CanStreamedLevelBeLoaded(1))
 		{
 			Application.LoadLevel(1);
-			jsStart = false;
+			enabled = false;
 		}
 		else if(Application.CanStreamedLevelBeLoaded(1))
 		{

@@ -315,9 +315,10 @@ namespace UnityEngine
 
 		static Touch Finger(float x, float y, TouchPhase phase, float dx = 0) { return new Touch { phase = phase, position = new Vector2(x, Screen.height - y), deltaPosition = new Vector2(dx, 0) }; }
 
-		/// <summary>A tap of one or two fingers at (x, y); two fingers sit 20 pixels either side.</summary>
+		/// <summary>A tap of one or two fingers at (x, y); two fingers sit 20 pixels either side. The mouse follows the touch.</summary>
 		public static void Tap(float x, float y, int fingers)
 		{
+			Mouse(x, y);
 			Input.touches = fingers == 1 ? new[] { Finger(x, y, TouchPhase.Began) } : new[] { Finger(x - 20, y, TouchPhase.Began), Finger(x + 20, y, TouchPhase.Began) };
 			Frame();
 			Input.touches = fingers == 1 ? new[] { Finger(x, y, TouchPhase.Ended) } : new[] { Finger(x - 20, y, TouchPhase.Ended), Finger(x + 20, y, TouchPhase.Ended) };
@@ -329,6 +330,7 @@ namespace UnityEngine
 		/// <summary>Two fingers about (x, y) move from the given spread to the other over ten frames.</summary>
 		public static void Pinch(float x, float y, float from, float to)
 		{
+			Mouse(x, y);
 			Input.touches = new[] { Finger(x - from / 2, y, TouchPhase.Began), Finger(x + from / 2, y, TouchPhase.Began) };
 			Frame();
 			for (int i = 1; i <= 10; i++)
