@@ -6,14 +6,21 @@ public class LearnTests
 	static TimelineManagerFunctions Timeline { get { return Viewer.Get<TimelineManagerFunctions>(); } }
 	static string Scene { get { return ((systemLoadingBar)GameObject.Find("systemLoadBarFill").GetComponent("systemLoadingBar")).loadScene; } }
 
-	static void PlayChapterThreeToItsEnd()
+	/// <summary>Home, Learn, the button; the chapter waits in its auto-off popup, which a tap confirms.</summary>
+	static void StartChapter(string button, bool confirm)
 	{
 		Viewer.Start();
 		Player.Click("LearnLand");
-		Player.Click("3. Heart Overview");
+		Player.Click(button);
 		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("ShowPopup"), 2));
+		Assert.False(Timeline.timelinePlay);
+		if (confirm) Player.Click(511, 421);
+	}
+
+	static void PlayChapterThreeToItsEnd()
+	{
+		StartChapter("3. Heart Overview", true);
 		Assert.Equal("chapter3a", Scene);
-		Player.Click(511, 421);
 		Assert.True(Timeline.timelinePlay);
 		Assert.True(Viewer.Drawn("PauseBtn"));
 		Assert.True(Viewer.WaitUntil(() => Viewer.Get<guiMenu>().endOfScene, 40));
@@ -49,11 +56,7 @@ public class LearnTests
 	[Fact]
 	public void PauseStopsTheSeekBarAndPlayResumes()
 	{
-		Viewer.Start();
-		Player.Click("LearnLand");
-		Player.Click("1. Overview");
-		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("ShowPopup"), 2));
-		Player.Click(511, 421);
+		StartChapter("1. Overview", true);
 		Player.Wait(0.5f);
 		Assert.True(Viewer.Drawn("horizontalslider"));
 		Player.Click("PauseBtn");
@@ -70,11 +73,7 @@ public class LearnTests
 	[Fact]
 	public void PlayAllShowsThePopupOnlyAfterTheLastPart()
 	{
-		Viewer.Start();
-		Player.Click("LearnLand");
-		Player.Click("Play All >");
-		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("ShowPopup"), 2));
-		Player.Click(511, 421);
+		StartChapter("Play All >", true);
 		int lastContent = 0;
 		Assert.True(Viewer.WaitUntil(() =>
 		{
@@ -109,11 +108,7 @@ public class LearnTests
 	[Fact]
 	public void HostPrefsResumeTheChapterAndGoHome()
 	{
-		Viewer.Start();
-		Player.Click("LearnLand");
-		Player.Click("1. Overview");
-		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("ShowPopup"), 2));
-		Assert.False(Timeline.timelinePlay);
+		StartChapter("1. Overview", false);
 		Player.Command("pref _returningFromMovie 2");
 		Assert.True(Timeline.timelinePlay);
 		Player.Command("pref _gotoHomeScreen 1");
