@@ -124,8 +124,12 @@ namespace UnityEngine
 			{
 				var method = c.GetType().GetMethod(methodName);
 				if (method == null) continue;
-				object result = method.Invoke(c, method.GetParameters().Length == 0 ? null : new[] { value });
-				if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+				try
+				{
+					object result = method.Invoke(c, method.GetParameters().Length == 0 ? null : new[] { value });
+					if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+				}
+				catch (System.Reflection.TargetInvocationException e) { Player.Output("[error] " + c.GetType().Name + "." + methodName + ": " + e.InnerException); }
 			}
 		}
 
