@@ -58,21 +58,18 @@ public class GUIFunctions : MonoBehaviour {
 		forAllObjects("solid");
 	}
 
-	public virtual void transparentOthers(string inValue)
-	{
-		foreach (DictionaryEntry entry in xmlFunctionsReference.gamObjHash)
-		{
-			GameObject obj = (GameObject)entry.Value;
-			if (obj != null && obj.renderer != null && !inSelection(obj)) visibilityFunctionsReference.setGroup(obj, "fade");
-		}
-	}
+	public virtual void transparentOthers(string inValue) { forOthers("fade"); }
+	public virtual void hideOthers(string inValue) { forOthers("hide"); }
 
-	public virtual void hideOthers(string inValue)
+	/// <summary>
+	/// Acts on every structure with a renderer that is not in the selection.
+	/// </summary>
+	public virtual void forOthers(string action)
 	{
 		foreach (DictionaryEntry entry in xmlFunctionsReference.gamObjHash)
 		{
 			GameObject obj = (GameObject)entry.Value;
-			if (obj != null && obj.renderer != null && !inSelection(obj)) visibilityFunctionsReference.setGroup(obj, "hide");
+			if (obj != null && obj.renderer != null && !inSelection(obj)) visibilityFunctionsReference.setGroup(obj, action);
 		}
 	}
 

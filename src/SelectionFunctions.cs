@@ -18,10 +18,7 @@ public class SelectionFunctions : MonoBehaviour {
 	/// </summary>
 	public virtual void selectObject(GameObject obj)
 	{
-		foreach (object selected in selectedObjects)
-		{
-			if ((GameObject)selected == obj) return;
-		}
+		if (isSelected(obj)) return;
 		selectedObjects.Push(obj);
 		highlightGroup(obj, true, false);
 		lastSelectedObject = obj;
