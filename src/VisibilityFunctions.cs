@@ -33,21 +33,6 @@ public class VisibilityFunctions : MonoBehaviour {
 		setGroup(obj, "solid");
 	}
 
-	public virtual void hideObject(GameObject obj)
-	{
-		setGroup(obj, "hide");
-	}
-
-	public virtual void solidObject(GameObject obj)
-	{
-		setGroup(obj, "solid");
-	}
-
-	public virtual void transparentObject(GameObject obj)
-	{
-		setGroup(obj, "fade");
-	}
-
 	/// <summary>
 	/// show and hide switch the renderers of the group; fade puts the trans shader on their
 	/// materials and solid gives them back the shader xmlGen recorded under the material's name.

@@ -59,9 +59,6 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
 
-		/// <summary>Draws the scene into the player's screen.</summary>
-		public void Render() { Render(Player.screen); }
-
 		internal void Render(Texture2D target)
 		{
 			int w = target.width, h = target.height;
@@ -210,12 +207,8 @@ namespace UnityEngine
 		internal readonly List<AnimationState> states = new List<AnimationState>();
 		public WrapMode wrapMode;
 		public bool playAutomatically = true;
-		public bool isPlaying { get; private set; }
 
 		public void AddClip(string clipName, float length) { states.Add(new AnimationState { name = clipName, length = length }); }
-		public AnimationState this[string clipName] { get { return states.FirstOrDefault(s => s.name == clipName); } }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 		public void Sample() { }
 		public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 	}

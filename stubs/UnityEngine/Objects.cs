@@ -82,8 +82,6 @@ namespace UnityEngine
 		public bool active = true;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -169,8 +167,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 }

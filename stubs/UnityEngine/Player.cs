@@ -89,12 +89,10 @@ namespace UnityEngine
 			loads.Add((index, op));
 		}
 
-		internal static Texture2D screen = new Texture2D(1, 1);
-
 		// The screen as the main camera draws it now.
 		internal static Texture2D Framebuffer()
 		{
-			screen = new Texture2D(Screen.width, Screen.height);
+			var screen = new Texture2D(Screen.width, Screen.height);
 			Camera cam = Camera.main;
 			if (cam != null) cam.Render(screen);
 			return screen;
@@ -152,7 +150,6 @@ namespace UnityEngine
 				{
 					loads.Remove(load);
 					foreach (GameObject g in objects.Where(g => !Kept(g)).ToList()) Remove(g);
-					Application.loadedLevel = load.index;
 					Build(load.index);
 					foreach (MonoBehaviour mb in Behaviours()) Invoke(mb, "OnLevelWasLoaded", load.index);
 				}

@@ -138,7 +138,6 @@ namespace UnityEngine
 		public static string dataPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Data");
 		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
 		public static ThreadPriority backgroundLoadingPriority { get; set; }
-		public static int loadedLevel { get; internal set; }
 
 		public static void CaptureScreenshot(string path)
 		{
@@ -170,7 +169,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 	}

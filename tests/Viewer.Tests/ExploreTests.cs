@@ -153,9 +153,9 @@ public class ExploreTests
 		Assert.True(utility.isAncestor(GameObject.Find(HeartFront).transform, circulatory));
 		Assert.False(utility.isAncestor(GameObject.Find("Lung, R#dummy~001396").transform, circulatory));
 		VisibilityFunctions visibility = Viewer.Get<VisibilityFunctions>();
-		visibility.transparentObject(heart);
+		visibility.setGroup(heart, "fade");
 		Assert.True(Faded(HeartFront) && Faded("Tricuspid valve#dummyHeart~000676"));
-		visibility.hideObject(heart);
+		visibility.setGroup(heart, "hide");
 		Assert.Equal(0, utility.findGroupVisibility(heart));
 		visibility.showObject(heart);
 		Assert.Equal(4, utility.findGroupVisibility(heart));
