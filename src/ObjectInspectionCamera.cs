@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Orbits and zooms the camera around the model. The distance is kept within
+/// Orbits and zooms the camera around the model by the angles x and y. The distance is kept within
 /// distanceMin..distanceMax; while the timeline is on its rails the camera follows
 /// component/cameraRail instead.
 /// </summary>
@@ -48,8 +48,15 @@ public class ObjectInspectionCamera : MonoBehaviour {
 		distance = Mathf.Clamp(distance, distanceMin, distanceMax);
 		GameObject cameraRail = GameObject.Find("component/cameraRail");
 		if (timelineManagerFunctionsReference.onRails && cameraRail != null)
+		{
+			transform.rotation = cameraRail.transform.rotation;
 			transform.position = cameraRail.transform.position;
+		}
 		else
-			transform.position = new Vector3(target.x, target.y, target.z - distance);
+		{
+			// Off the rails the camera orbits target: y turns it about the x axis, x about the y axis.
+			transform.rotation = Quaternion.Euler(y, x, 0);
+			transform.position = target + transform.rotation * new Vector3(0, 0, -distance);
+		}
 	}
 }

@@ -47,7 +47,7 @@ namespace UnityEngine
 	}
 
 	// The plain renderer: each enabled renderer on a layer in the culling mask covers a screen
-	// rectangle from its position and scale as seen from the camera, far ones first. A shader whose
+	// rectangle from its position (taken into the camera's frame) and scale, far ones first. A shader whose
 	// name has "Reveal" draws the material's _SecretColor, one whose name has "Trans" draws at half strength.
 	public class Camera : Behaviour
 	{
@@ -63,15 +63,16 @@ namespace UnityEngine
 		{
 			int w = target.width, h = target.height;
 			for (int i = 0; i < target.pixels.Length; i++) target.pixels[i] = backgroundColor;
-			Vector3 eye = transform.position;
-			var visible = Player.Live().Where(g => g.renderer != null && g.renderer.enabled && (cullingMask & (1 << g.layer)) != 0 && g.transform.position.z - eye.z > 0.01f)
-				.OrderByDescending(g => g.transform.position.z - eye.z).ToList();
-			foreach (GameObject g in visible)
+			Quaternion toCamera = Quaternion.Inverse(transform.rotation);
+			var visible = Player.Live().Where(g => g.renderer != null && g.renderer.enabled && (cullingMask & (1 << g.layer)) != 0)
+				.Select(g => (g, pos: toCamera * (g.transform.position - transform.position))).Where(v => v.pos.z > 0.01f)
+				.OrderByDescending(v => v.pos.z).ToList();
+			foreach ((GameObject g, Vector3 pos) in visible)
 			{
-				float depth = g.transform.position.z - eye.z, f = h / depth;
-				Vector3 pos = g.transform.position, scale = g.transform.localScale;
-				int x0 = (int)(w / 2 + (pos.x - eye.x - scale.x / 2) * f), x1 = (int)(w / 2 + (pos.x - eye.x + scale.x / 2) * f);
-				int y0 = (int)(h / 2 + (pos.y - eye.y - scale.y / 2) * f), y1 = (int)(h / 2 + (pos.y - eye.y + scale.y / 2) * f);
+				float f = h / pos.z;
+				Vector3 scale = g.transform.localScale;
+				int x0 = (int)(w / 2 + (pos.x - scale.x / 2) * f), x1 = (int)(w / 2 + (pos.x + scale.x / 2) * f);
+				int y0 = (int)(h / 2 + (pos.y - scale.y / 2) * f), y1 = (int)(h / 2 + (pos.y + scale.y / 2) * f);
 				Material m = g.renderer.materials.FirstOrDefault();
 				if (m == null) continue;
 				string shader = m.shader ? m.shader.name : string.Empty;

@@ -154,6 +154,7 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
 		public Vector3 position;
+		public Quaternion rotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
 		public Transform parent

@@ -22,10 +22,47 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
 		public override bool Equals(object obj) { return obj is Vector3 v && Equals(v); }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
+	}
+
+	public struct Quaternion
+	{
+		public float x, y, z, w;
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+
+		// Degrees about z, then x, then y, as Unity applies them.
+		public static Quaternion Euler(float x, float y, float z)
+		{
+			return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
+		}
+
+		static Quaternion Axis(float ax, float ay, float az, float degrees)
+		{
+			double half = degrees * Math.PI / 360;
+			float s = (float)Math.Sin(half);
+			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(half));
+		}
+
+		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
+				a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+
+		// Rotates the point: q v q⁻¹.
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
+			return new Vector3(r.x, r.y, r.z);
+		}
 	}
 
 	public struct Color

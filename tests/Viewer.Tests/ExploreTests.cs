@@ -99,8 +99,15 @@ public class ExploreTests
 	{
 		Viewer.Explore("Circulation");
 		ObjectInspectionCamera inspection = (ObjectInspectionCamera)GameObject.Find("Main Camera").GetComponent("ObjectInspectionCamera");
-		Player.Drag(76, 120, 76, 120);
-		Assert.True(inspection.y > 0);
+		KeyboardMouseFunctions mouse = Viewer.Get<KeyboardMouseFunctions>();
+		Vector3 ventricle = Viewer.ScreenPoint("Left ventricle, sternocostal surface#dummyHeart~000702");
+		GameObject front = mouse.pickObject(ventricle);
+		Player.Drag(124, 171, 124, 171, 30);
+		Assert.NotSame(front, mouse.pickObject(ventricle));
+		Viewer.ClickOn(Aorta);
+		Assert.Equal(Aorta, Viewer.Selected.name);
+		Player.Click("Refresh Position");
+		Assert.Same(front, mouse.pickObject(ventricle));
 		Player.Drag(40, 245, 130, 245);
 		Assert.Equal(inspection.distanceMin, inspection.distance, 3);
 		Player.Drag(110, 245, 10, 245);

@@ -29,12 +29,20 @@ public static class Viewer
 		return condition();
 	}
 
+	/// <summary>The centre of a structure as the main camera shows it, origin bottom left.</summary>
+	public static Vector3 ScreenPoint(string name)
+	{
+		Transform eye = GameObject.Find("Main Camera").transform;
+		Vector3 at = Quaternion.Inverse(eye.rotation) * (GameObject.Find(name).transform.position - eye.position);
+		float f = Screen.height / at.z;
+		return new Vector3(Screen.width / 2 + at.x * f, Screen.height / 2 + at.y * f, 0);
+	}
+
 	/// <summary>Clicks the centre of a structure as the main camera shows it.</summary>
 	public static void ClickOn(string name)
 	{
-		Vector3 at = GameObject.Find(name).transform.position, eye = GameObject.Find("Main Camera").transform.position;
-		float f = Screen.height / (at.z - eye.z);
-		Player.Click(Screen.width / 2 + (at.x - eye.x) * f, Screen.height / 2 - (at.y - eye.y) * f);
+		Vector3 at = ScreenPoint(name);
+		Player.Click(at.x, Screen.height - at.y);
 	}
 
 	/// <summary>Home, Explore, and the quick view with the given short name opened.</summary>
