@@ -78,19 +78,18 @@ public class TelestraterManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each stroke is drawn every frame as a box over the points it covers.
+	/// Each stroke is drawn every frame along the pointer's path: one mark for each point, over the
+	/// segment from the point before it.
 	/// </summary>
 	public virtual void OnGUI()
 	{
 		foreach (List<Vector2> stroke in strokes)
 		{
-			float xMin = stroke[0].x, yMin = stroke[0].y, xMax = xMin, yMax = yMin;
-			foreach (Vector2 p in stroke)
+			for (int i = 0; i < stroke.Count; i++)
 			{
-				xMin = Mathf.Min(xMin, p.x); yMin = Mathf.Min(yMin, p.y);
-				xMax = Mathf.Max(xMax, p.x); yMax = Mathf.Max(yMax, p.y);
+				Vector2 from = stroke[Mathf.Max(0, i - 1)], to = stroke[i];
+				GUI.Box(new Rect(Mathf.Min(from.x, to.x), Mathf.Min(from.y, to.y), Mathf.Abs(to.x - from.x) + 1, Mathf.Abs(to.y - from.y) + 1), string.Empty, "MarkerStroke");
 			}
-			GUI.Box(new Rect(xMin, yMin, xMax - xMin + 1, yMax - yMin + 1), string.Empty, "MarkerStroke");
 		}
 	}
 }

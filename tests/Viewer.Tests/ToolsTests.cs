@@ -6,7 +6,8 @@ using Xunit;
 
 public class ToolsTests
 {
-	static int Strokes { get { return Player.lastFrame.Count(c => c.style == "MarkerStroke"); } }
+	static int Strokes { get { return ((TelestraterManager)GameObject.Find("Telestrater").GetComponent("TelestraterManager")).strokes.Count; } }
+	static bool Marked(float x, float y) { return Player.lastFrame.Any(c => c.style == "MarkerStroke" && c.rect.Contains(new Vector2(x, y))); }
 
 	[Fact]
 	public void DrawLeavesStrokesThatEraserAndEraseAllRemove()
@@ -15,6 +16,7 @@ public class ToolsTests
 		Player.Click("DrawBtn");
 		Player.Drag(300, 300, 400, 350);
 		Assert.Equal(1, Strokes);
+		Assert.True(Marked(350, 325) && !Marked(390, 305));
 		Player.Drag(300, 400, 400, 400);
 		Assert.Equal(2, Strokes);
 		Player.Drag(500, 740, 520, 740);
