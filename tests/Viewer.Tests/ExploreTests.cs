@@ -142,9 +142,7 @@ public class ExploreTests
 		extra.AddComponent<Renderer>().materials = new[] { new Material(Shader.Find("Diffuse")) { name = "extra" } };
 		Viewer.Get<XMLFunctions>().shaderHash["extra"] = Shader.Find("Diffuse");
 		Viewer.Get<LoadingFunctions>().initIndividualColor(extra);
-		Vector3 eye = GameObject.Find("Main Camera").transform.position;
-		float f = Screen.height / (0 - eye.z);
-		Assert.Same(extra, Viewer.Get<KeyboardMouseFunctions>().pickObject(new Vector3(Screen.width / 2 + 3 * f, Screen.height / 2 + 3 * f, 0)));
+		Assert.Same(extra, Viewer.Get<KeyboardMouseFunctions>().pickObject(Viewer.ScreenPoint("Extra#~009999")));
 		Assert.True(extra.renderer.materials[0].shader == Shader.Find("Diffuse"));
 	}
 
