@@ -63,9 +63,10 @@ namespace UnityEngine
 		{
 			int w = target.width, h = target.height;
 			for (int i = 0; i < target.pixels.Length; i++) target.pixels[i] = backgroundColor;
+			Vector3 eye = transform.position;
 			Quaternion toCamera = Quaternion.Inverse(transform.rotation);
 			var visible = Player.Live().Where(g => g.renderer != null && g.renderer.enabled && (cullingMask & (1 << g.layer)) != 0)
-				.Select(g => (g, pos: toCamera * (g.transform.position - transform.position))).Where(v => v.pos.z > 0.01f)
+				.Select(g => (g, pos: toCamera * (g.transform.position - eye))).Where(v => v.pos.z > 0.01f)
 				.OrderByDescending(v => v.pos.z).ToList();
 			foreach ((GameObject g, Vector3 pos) in visible)
 			{
