@@ -108,6 +108,7 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 					w.Write(bytes);
 					w.Close();
 					fs.Close();
+					Destroy(newTex);
 					i++;	
 				}
 			}
@@ -142,6 +143,7 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 					w.Write(bytes);
 					w.Close();
 					fs.Close();
+					Destroy(newTex);
 					i++;	
 				}
 			}

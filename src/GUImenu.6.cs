@@ -346,13 +346,12 @@ public partial class guiMenu : MonoBehaviour {
 					if(GUI.Button(new Rect(newX,Screen.height-((inGalleryMovie || movieAsset!=null)?50:42)*guiModifier(),((inGalleryMovie || movieAsset!=null)?45:146)*guiModifier(),((inGalleryMovie || movieAsset!=null)?50:26)*guiModifier()),"", buttonStyle) && !autoOffConfirm) {
 						Debug.Log("Pressing Play");
 						if(movieAsset) {
-							// movieTex is used here without a null check, unlike in the style
-							// selection above.
-							if(movieTex.isPlaying) {
+							// A movie still loading has no texture yet, so the press does nothing.
+							if(movieTex && movieTex.isPlaying) {
 								movieTex.Pause();
 								movieAsset.audio.Pause();
 								keepTrackOfMovieTime = false;
-							} else {
+							} else if(movieTex) {
 								movieTex.Play();
 								movieAsset.audio.Play();
 								keepTrackOfMovieTime = true;

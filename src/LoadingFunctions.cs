@@ -313,9 +313,9 @@ public class LoadingFunctions : MonoBehaviour
 			//Keep the animation at the position at which it was exported
 			sendTo.transform.position = sceneA.transform.position;
 			xmlFunctionsReference.xmlGen(sceneA);
-			// myAnimation comes from the component or from component/animation, but its length is
-			// taken from the cameraRail animation's states. Each state overwrites the value, so
-			// the last state's length is kept.
+			// myAnimation comes from the component, its length then from the cameraRail animation's
+			// states, or from component/animation, its length then from its own states. Each state
+			// overwrites the value, so the last state's length is kept.
 			if (sendTo.animation != null)
 			{
 				cannedAnimationFunctionsReference.myAnimation = sendTo.animation;
@@ -343,7 +343,7 @@ public class LoadingFunctions : MonoBehaviour
 					if (animationTarget.animation != null)
 					{
 						cannedAnimationFunctionsReference.myAnimation = animationTarget.animation;
-						IEnumerator stateEnumerator = UnityRuntimeServices.GetEnumerator(GameObject.Find("component/cameraRail").animation);
+						IEnumerator stateEnumerator = UnityRuntimeServices.GetEnumerator(animationTarget.animation);
 						while (stateEnumerator.MoveNext())
 						{
 							AnimationState state = ((AnimationState)Boo.Lang.Runtime.RuntimeServices.Coerce(stateEnumerator.Current, typeof(AnimationState)));

@@ -123,9 +123,8 @@ public class QuizManager : MonoBehaviour {
 		int randomIndex;
 		QuizQuestion randomQ;
 		while(remainingq.Count > 0) {
-			// Random.value can return 1.0, which would give an index equal to Count; the selection
-			// then fails on that rare draw.
-			randomIndex = (int) (UnityEngine.Random.value * remainingq.Count);
+			// Random.value can return 1.0, so the index is kept below Count.
+			randomIndex = Mathf.Min((int) (UnityEngine.Random.value * remainingq.Count), remainingq.Count - 1);
 			randomQ = remainingq[randomIndex];
 			tempq.Add(randomQ);
 			remainingq.RemoveAt(randomIndex);
@@ -345,14 +344,12 @@ public class QuizManager : MonoBehaviour {
 			}
 		} else {
 			qvStart = 0; 
-			qvEnd = 0;
+			qvEnd = quizviews.Count;
 		}
 		int qCount = qvStart;
 		i=0;
-		// With more than 36 quizzes qvEnd is 36 or the full count, so quizviews.Count - qvEnd * 36
-		// is negative or at most the count only for small lists; with 36 or fewer quizzes qvEnd is
-		// 0 and the loop runs over the whole list.
-		for (var j = qvStart; j < (quizviews.Count - qvEnd * 36); j++) {
+		// qvEnd is where the page ends: 36 on page one, else the full count.
+		for (var j = qvStart; j < qvEnd; j++) {
 			if(j == qvStart) {
 				GUILayout.BeginVertical();
 				GUILayout.Space(110 * refMan.guiMenu().scaleMod);

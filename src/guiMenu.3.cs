@@ -15,14 +15,13 @@ public partial class guiMenu : MonoBehaviour {
         }
 		if (Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift))
 		{
-			// While drawing, shift state is not passed on.
+			// While drawing, a shift press is not passed on; a release always is.
 			if (!inDrawMode())
 				mainScriptReference.shiftDown = true;
 		}
 		if (Input.GetKeyUp(KeyCode.LeftShift) || Input.GetKeyUp(KeyCode.RightShift))
 		{
-			if (!inDrawMode())
-				mainScriptReference.shiftDown = false;
+			mainScriptReference.shiftDown = false;
 		}
 		checkPlayerPrefs();
 		// scaleMod never exceeds 1, so the GUI shrinks on screens smaller than 1024x768 but never
@@ -269,7 +268,7 @@ public partial class guiMenu : MonoBehaviour {
             if ((Time.time - screenshotMessageTime < 3.5f) && ((Time.time - screenshotMessageTime) > 0.500f))
             {
                 int messageHeight = 0;
-                if (Application.platform == RuntimePlatform.WindowsPlayer)
+                if (Application.platform != RuntimePlatform.OSXEditor && Application.platform != RuntimePlatform.OSXPlayer)
                 {
                     messageHeight = (int)((float)GUI.skin.GetStyle("AddedObject").CalcHeight(new GUIContent("Screenshot Saved to Desktop."), (float) 400) + 14);
                     GUI.Box(new Rect(Screen.width - 400, Screen.height - (bottomBarHeight + messageHeight), 400,

@@ -68,7 +68,7 @@ public partial class guiMenu : MonoBehaviour
 				}
 			}
 			else
-				offset-=32;
+				offset-=32*guiModifier();
 				
 			if(GUI.Button(new Rect(21*guiModifier(), 314*guiModifier()+offset, 108*guiModifier(), 24*guiModifier()), "Hide", currStyle))
 			{
@@ -179,7 +179,7 @@ public partial class guiMenu : MonoBehaviour
 				}
 			}
 			else
-				offset-=32;
+				offset=(int)(offset-32*guiModifier());
 				
 			if(GUI.Button(new Rect(21*guiModifier(), 314*guiModifier()+offset, 108*guiModifier(), 24*guiModifier()), "Hide", currStyle))
 			{
@@ -292,7 +292,7 @@ public partial class guiMenu : MonoBehaviour
 			
 			// Camera rect is in normalized viewport units. For example, a 60 px top bar on a 768
 			// px screen gives topAdjust of about 0.078.
-			mainScriptReference.mainCamera.camera.rect = new Rect(0, bottomAdjust, 1*guiModifier(), 1*guiModifier() - topAdjust - bottomAdjust);
+			mainScriptReference.mainCamera.camera.rect = new Rect(0, bottomAdjust, 1, 1 - topAdjust - bottomAdjust);
 				
 			// Joystick anchor is 75 scaled pixels from the left and 170 up from the bottom. Its
 			// screen point is converted through the GUI camera.

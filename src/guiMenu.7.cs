@@ -114,7 +114,7 @@ public partial class guiMenu {
 				
 				GUI.skin = searchSkin;
 				searchScrollPosition = GUI.BeginScrollView (new Rect(searchResultsRect.x,searchResultsRect.y,searchResultsRect.width,searchResultsRect.height), searchScrollPosition, 
-				new Rect(0, 0, searchResultsRect.width-15, searchResultsHeight*Mathf.Ceil(results.length/resultsPerPage)));
+				new Rect(0, 0, searchResultsRect.width-15, results.length*searchItemHeight+xAdjust));
 				
 				
 				if(results.length > 0)

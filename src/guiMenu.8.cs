@@ -373,8 +373,8 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         topPadding2 = this.scaleMod != 1 ? 12 : 25;
 
         // Paging appears only when there are more than 36 views. qvStart is the first index shown.
-        // qvEnd is 1 on the first page, which cuts 36 items from the end of the loop range. For
-        // example, with 72 views, page 1 shows indices 0–35 and page 2 shows 36–71.
+        // qvEnd is 1 on the first page, which cuts all items past the first 36 from the loop range.
+        // For example, with 40 views, page 1 shows indices 0–35 and page 2 shows 36–39.
         if (views.Count > 36)
         {
             if (this.qvStart == 0)
@@ -404,7 +404,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             this.qvEnd = 0;
         }
 
-        for (index = this.qvStart; index < views.Count - this.qvEnd * 36; ++index)
+        for (index = this.qvStart; index < views.Count - this.qvEnd * (views.Count - 36); ++index)
         {
 
             // Adds extra space above the first row so the grid sits below the title labels.
@@ -477,12 +477,14 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                 this.quickviewsFullName = ((object)views[index] as quickviewsObject).fullName;
                 // Clearing the selection hides the grid on the next frame. The cached textures and
                 // background images are then released so that Resources.UnloadUnusedAssets can
-                // free them.
+                // free them, and the rest of the grid is not drawn, so nothing reloads them.
                 this.quickviewsSelection = string.Empty;
                 for (int position = 0; position < this.thumbArray.Length; ++position)
                     this.thumbArray[position] = (UnityEngine.Texture2D)null;
                 this.thumbArray = (UnityEngine.Texture2D[])null;
                 this.destroyBgImages();
+                UnityEngine.GUILayout.EndHorizontal();
+                break;
             }
             if (index % 8 == 7 || index == views.Count - 1)
                 UnityEngine.GUILayout.EndHorizontal();

@@ -121,6 +121,8 @@ namespace UnityEngine
 		{
 			groups.Push((origin, clip));
 			clip = Intersect(clip, new Rect(origin.x + r.x, origin.y + r.y, r.width, r.height));
+			// The content scrolls no further than its own size past the view, as in Unity.
+			scroll = new Vector2(Mathf.Clamp(scroll.x, 0, Math.Max(0, view.width - r.width)), Mathf.Clamp(scroll.y, 0, Math.Max(0, view.height - r.height)));
 			origin = new Vector2(origin.x + r.x - scroll.x, origin.y + r.y - scroll.y);
 			return scroll;
 		}

@@ -35,6 +35,19 @@ public class ExploreTests
 	}
 
 	[Fact]
+	public void MoreThanThirtySixQuickViewsArePagedThirtySixToAPage()
+	{
+		Viewer.Start();
+		for (int i = 0; i < 37; i++) Viewer.Get<guiMenu>().circulatoryViews.Add(new quickviewsObject(string.Empty, "Extra " + i, "Extra", 10, 0));
+		Player.Click("ExploreLand");
+		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("Atlas: Circulatory Anatomy"), 2));
+		Assert.Equal(36, Player.lastFrame.Count(c => c.style == "quickviewsThumb"));
+		Player.Click("Go to Page 2 >");
+		Player.Frame();
+		Assert.Equal(new[] { "Extra 33", "Extra 34", "Extra 35", "Extra 36" }, Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text));
+	}
+
+	[Fact]
 	public void ActionsHideShowAllAndFadeOthers()
 	{
 		Viewer.Explore("Circulation");

@@ -54,6 +54,23 @@ public class LearnTests
 	}
 
 	[Fact]
+	public void AChapterWithoutACameraRailTakesItsAnimationsLength()
+	{
+		Viewer.Start();
+		Player.RegisterLevel(3, "chapter1a", () =>
+		{
+			GameObject animated = new GameObject("animation");
+			animated.transform.parent = new GameObject("component").transform;
+			animated.AddComponent<Animation>().AddClip("take", 5);
+		});
+		Player.Click("LearnLand");
+		Player.Click("1. Overview");
+		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("ShowPopup"), 2));
+		Assert.Equal(5, Viewer.Get<CannedAnimationFunctions>().myAnimationLength);
+		Assert.False(Viewer.Errors);
+	}
+
+	[Fact]
 	public void PauseStopsTheSeekBarAndPlayResumes()
 	{
 		StartChapter("1. Overview", true);

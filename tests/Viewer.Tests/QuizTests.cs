@@ -55,6 +55,19 @@ public class QuizTests
 	}
 
 	[Fact]
+	public void MoreThanThirtySixQuizzesArePagedThirtySixToAPage()
+	{
+		Viewer.Start();
+		for (int i = 0; i < 38; i++) Quiz.quizviews.Add(new global::Quiz { shortName = "Extra " + i });
+		Player.Click("TakeQuizLand");
+		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("Quiz: Review Anatomy"), 2));
+		Assert.Equal(36, Player.lastFrame.Count(c => c.style == "quickviewsThumb"));
+		Player.Click("Go to Page 2 >");
+		Player.Frame();
+		Assert.Equal(new[] { "Extra 34", "Extra 35", "Extra 36", "Extra 37" }, Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text));
+	}
+
+	[Fact]
 	public void QuitEndsAQuizAtOnce()
 	{
 		OpenQuizGrid();

@@ -86,9 +86,12 @@ public class SearchTests
 		string[] names = Search.getLatestResults().Cast<ResultObject>().Select(r => r.origStr).ToArray();
 		Assert.Equal(17, names.Length);
 		Assert.Equal(names.OrderBy(n => n, System.StringComparer.OrdinalIgnoreCase), names);
-		Player.Click("  L");
+		Player.Click("  G");
 		float top = Player.lastFrame.First(c => c.style == "HeaderBar" && c.text == "Search").rect.y + 30;
-		Assert.Equal(top + 14, Row("Left ventricle, sternocostal surface").rect.y);
+		Assert.Equal(top + 14, Row("Gonadal (ovarian), L").rect.y);
+		Player.Click("  V");
+		GUIControl last = Row(names[names.Length - 1]);
+		Assert.True(last.rect.y + last.rect.height <= last.clip.y + last.clip.height);
 	}
 
 	[Fact]
