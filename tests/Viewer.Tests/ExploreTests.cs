@@ -16,7 +16,7 @@ public class ExploreTests
 		Viewer.Start();
 		Player.Click("ExploreLand");
 		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("Atlas: Circulatory Anatomy"), 2));
-		Assert.Equal(new[] { "Heart", "Great Vessels", "Circulation" }, Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text));
+		Assert.Equal(new[] { "Heart", "Great Vessels", "Circulation" }, Viewer.Thumbs);
 		Player.Click("Heart");
 		Player.Wait(1);
 		Assert.True(Viewer.Drawn("Heart: Anterior View"));
@@ -41,10 +41,10 @@ public class ExploreTests
 		for (int i = 0; i < 37; i++) Viewer.Get<guiMenu>().circulatoryViews.Add(new quickviewsObject(string.Empty, "Extra " + i, "Extra", 10, 0));
 		Player.Click("ExploreLand");
 		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("Atlas: Circulatory Anatomy"), 2));
-		Assert.Equal(36, Player.lastFrame.Count(c => c.style == "quickviewsThumb"));
+		Assert.Equal(36, Viewer.Thumbs.Length);
 		Player.Click("Go to Page 2 >");
 		Player.Frame();
-		Assert.Equal(new[] { "Extra 33", "Extra 34", "Extra 35", "Extra 36" }, Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text));
+		Assert.Equal(new[] { "Extra 33", "Extra 34", "Extra 35", "Extra 36" }, Viewer.Thumbs);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class QuizTests
 	{
 		OpenQuizGrid();
 		Assert.True(Viewer.Drawn("Systemic Arteries"));
-		Assert.Equal(new[] { "Heart Parts", "Great Vessels" }, Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text));
+		Assert.Equal(new[] { "Heart Parts", "Great Vessels" }, Viewer.Thumbs);
 		Player.Click("Heart Parts");
 		Player.Wait(1);
 		Assert.True(Viewer.Drawn("1 of 3"));
@@ -61,10 +61,10 @@ public class QuizTests
 		for (int i = 0; i < 38; i++) Quiz.quizviews.Add(new global::Quiz { shortName = "Extra " + i });
 		Player.Click("TakeQuizLand");
 		Assert.True(Viewer.WaitUntil(() => Viewer.Drawn("Quiz: Review Anatomy"), 2));
-		Assert.Equal(36, Player.lastFrame.Count(c => c.style == "quickviewsThumb"));
+		Assert.Equal(36, Viewer.Thumbs.Length);
 		Player.Click("Go to Page 2 >");
 		Player.Frame();
-		Assert.Equal(new[] { "Extra 34", "Extra 35", "Extra 36", "Extra 37" }, Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text));
+		Assert.Equal(new[] { "Extra 34", "Extra 35", "Extra 36", "Extra 37" }, Viewer.Thumbs);
 	}
 
 	[Fact]

@@ -20,6 +20,8 @@ public static class Viewer
 	public static GameObject Body { get { return GameObject.Find("Body"); } }
 	public static T Get<T>() where T : Component { return Body.GetComponent<T>(); }
 	public static bool Drawn(string textOrStyle) { return Player.lastFrame.Any(c => c.text == textOrStyle || c.style == textOrStyle); }
+	/// <summary>The texts of the quick view or quiz thumbnails drawn in the last frame.</summary>
+	public static string[] Thumbs { get { return Player.lastFrame.Where(c => c.style == "quickviewsThumb").Select(c => c.text).ToArray(); } }
 	public static int Content { get { return PlayerPrefs.GetInt("_load_content"); } }
 
 	/// <summary>Runs frames until the condition holds, at most the given simulated seconds.</summary>
