@@ -259,7 +259,6 @@ public partial class guiMenu : MonoBehaviour
 	
 	public virtual void AnimationGUI()
 	{
-		bool flag = true;
 		GUI.skin = vbSkin;
 		contentLoaded=true;
 		if(autoOffConfirm)
@@ -277,18 +276,16 @@ public partial class guiMenu : MonoBehaviour
 			lastWidth=Screen.width;
 			lastQuizzingMode=quizzingMode;
 			
-			float fudgeHorz = 0 / float.Parse(Screen.width.ToString());
-			
-			topAdjust = topBarHeight / float.Parse(Screen.height.ToString());
+			topAdjust = topBarHeight / (float) Screen.height;
 			
 			// In quizzing mode the top bar is not drawn, so the camera view extends to the top
 			// edge.
-			if(quizzingMode==flag)
+			if(quizzingMode)
 				topAdjust=0;
 			else
-				topAdjust = topBarHeight / float.Parse(Screen.height.ToString());
+				topAdjust = topBarHeight / (float) Screen.height;
 				
-			bottomAdjust = bottomBarHeight / float.Parse(Screen.height.ToString());
+			bottomAdjust = bottomBarHeight / (float) Screen.height;
 			
 			// Camera rect is in normalized viewport units. For example, a 60 px top bar on a 768
 			// px screen gives topAdjust of about 0.078.
@@ -303,17 +300,15 @@ public partial class guiMenu : MonoBehaviour
 		
 			// The joystick scale shrinks as the screen grows taller than initScreenHeight. The x
 			// value is then copied to y and z to keep scaling uniform.
-			float moreFudge_xy = (.225f * (mainScriptReference.initScreenHeight/Screen.height));
+			float joystickSize = (.225f * (mainScriptReference.initScreenHeight/Screen.height));
 			Vector3 tempScale = mainScriptReference.joystick.transform.localScale;  
-			tempScale.x = moreFudge_xy;
+			tempScale.x = joystickSize;
 			mainScriptReference.joystick.transform.localScale = tempScale; 
-			float temp = mainScriptReference.joystick.transform.localScale.x;
 			tempScale = mainScriptReference.joystick.transform.localScale;
-			tempScale.y = temp; 
+			tempScale.y = tempScale.x; 
 			mainScriptReference.joystick.transform.localScale = tempScale; 
-			temp = mainScriptReference.joystick.transform.localScale.x;
 			tempScale = mainScriptReference.joystick.transform.localScale;
-			tempScale.z = temp; 
+			tempScale.z = tempScale.x; 
 			mainScriptReference.joystick.transform.localScale = tempScale; 
 	
 			// The 120-pixel wheel is centred vertically on the joystick anchor, 60 above and 60
@@ -361,20 +356,20 @@ public partial class guiMenu : MonoBehaviour
 			}
 		}
 		
-		string toReturn = null;
-		int inGallery = PlayerPrefs.GetInt("_load_content");
+		string titleText = null;
+		int loadedContent = PlayerPrefs.GetInt("_load_content");
 		var verticalOffset = 0;
 		
 		if(inGalleryMovie)
 		{
-			toReturn = PlayerPrefs.GetString("_movieName");
+			titleText = PlayerPrefs.GetString("_movieName");
 		}
 		else
-			toReturn = sectionTitles[inGallery] as string;
+			titleText = sectionTitles[loadedContent] as string;
 		
 		GUI.skin = topAreaSkin;
 		if(!inGalleryImage)
-			GUI.Label(new Rect(10*guiModifier(), 15*guiModifier()+verticalOffset, 350*guiModifier(), 20*guiModifier()), toReturn, "BarText");
+			GUI.Label(new Rect(10*guiModifier(), 15*guiModifier()+verticalOffset, 350*guiModifier(), 20*guiModifier()), titleText, "BarText");
 		
 		GUI.skin = vbSkin;
 	

@@ -9,12 +9,12 @@ public partial class guiMenu : MonoBehaviour {
 	/// </summary>
 	public virtual void BottomBarGui() {
 		GUI.skin = bottomBarSkin;
-		int Content = PlayerPrefs.GetInt("_load_content");
+		int loadedContent = PlayerPrefs.GetInt("_load_content");
 		// Stored content numbers below 22 count as intro content; the same value of -1 hides the
 		// tool row further down.
-		bool introMode = (Content < 22);
+		bool introMode = (loadedContent < 22);
 
-		GUI.Label(new Rect(0,Screen.height-(59*guiModifier()),Screen.width,(59*guiModifier())),"","BarBackground");
+		GUI.Label(new Rect(0,Screen.height-bottomBarHeight,Screen.width,bottomBarHeight),"","BarBackground");
 		float[] xPos = new float[8];
 		// Screen.width/8 is integer division before the float assignment, so a 1023 pixel screen
 		// gives 127, not 127.875.
@@ -180,14 +180,14 @@ public partial class guiMenu : MonoBehaviour {
 		}
 
 		// -- HELP BUTTON
-		bool disableHelp = endOfScene;
+		bool disableButton = endOfScene;
 		float helpPos = 0;
 		// In a gallery image the slots show the caption and logo, so help is placed at a fixed
 		// distance from the right edge.
 		if(inGalleryImage) helpPos = Screen.width-250;
 		else if(onLearnScreen || introMode || onMediaScreen) helpPos = xPos[7];
 		else helpPos = xPos[6];
-		if(disableHelp)
+		if(disableButton)
 			GUI.Label(new Rect(helpPos,Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","HelpBtnDisabled");
 		else if(GUI.Button(new Rect(helpPos,Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","HelpBtn") && !autoOffConfirm) {
 			if(drawFlag) showingDrawPopupWarning=true;
@@ -202,9 +202,9 @@ public partial class guiMenu : MonoBehaviour {
 		if(!inGalleryMovie && !inGalleryImage && !onLearnScreen && !onMediaScreen && !introMode && PlayerPrefs.GetInt("_load_content")!=-1) {
 			if(!quizFlag) {
 				// -- ACTIONS (TOOLS) BUTTON
-				disableHelp = endOfScene;
-				if(onMediaScreen || onLearnScreen || (quickviewsFlag && quickviewsSelection!="" && !introMode) || quizFlag) disableHelp=true;
-				if(disableHelp)
+				disableButton = endOfScene;
+				if(onMediaScreen || onLearnScreen || (quickviewsFlag && quickviewsSelection!="" && !introMode) || quizFlag) disableButton=true;
+				if(disableButton)
 					GUI.Label(new Rect(xPos[3],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","ActionsBtnDisabled");
 				else if(GUI.Button(new Rect(xPos[3],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","ActionsBtn")) {
 					if(drawFlag) showingDrawPopupWarning=true;
@@ -220,9 +220,9 @@ public partial class guiMenu : MonoBehaviour {
 
 
 				// -- DEFINITION BUTTON
-				disableHelp = endOfScene;
-				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableHelp=true;
-				if(disableHelp)
+				disableButton = endOfScene;
+				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableButton=true;
+				if(disableButton)
 					GUI.Label(new Rect(xPos[2],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","DefinitionBtnDisabled");
 				else if(GUI.Button(new Rect(xPos[2],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","DefinitionBtn")) {
 					if(drawFlag) showingDrawPopupWarning=true;
@@ -240,12 +240,12 @@ public partial class guiMenu : MonoBehaviour {
 
 
 				// -- DRAW BUTTON
-				disableHelp = endOfScene;
-				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableHelp = true;
+				disableButton = endOfScene;
+				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableButton = true;
 				// The popup rect is computed every pass, even with the button disabled, because
 				// displayDraw and the off-limit zone read it.
 				drawRect = new Rect(xPos[4]-(113*guiModifier()),Screen.height-(219*guiModifier()),(270*guiModifier()),(160*guiModifier()));
-				if(disableHelp)
+				if(disableButton)
 					GUI.Label(new Rect(xPos[4],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","DrawBtnDisabled");
 				else if(GUI.Button(new Rect(xPos[4],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","DrawBtn")) {
 					Debug.Log("Pressing Draw");
@@ -268,10 +268,10 @@ public partial class guiMenu : MonoBehaviour {
 
 
 				// -- SCREENSHOT BUTTON
-				disableHelp = endOfScene;
-				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableHelp = true;
+				disableButton = endOfScene;
+				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableButton = true;
 				screenshotRect = new Rect(xPos[5]-(68*guiModifier()),Screen.height-(219*guiModifier()),(180*guiModifier()),(160*guiModifier()));
-				if(disableHelp)
+				if(disableButton)
 					GUI.Label(new Rect(xPos[5],Screen.height-(50*guiModifier()),(52*guiModifier()),(50*guiModifier())),"","ScreenshotBtnDisabled");
 				else if(GUI.Button(new Rect(xPos[5],Screen.height-(50*guiModifier()),(52*guiModifier()),(50*guiModifier())),"","ScreenshotBtn"))
 				{
@@ -289,9 +289,9 @@ public partial class guiMenu : MonoBehaviour {
 
 
 			 	// -- SEARCH BUTTON
-				disableHelp = endOfScene;
-				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableHelp = true;
-				if(disableHelp)
+				disableButton = endOfScene;
+				if(onMediaScreen || (quickviewsFlag && quickviewsSelection!="") || quizFlag) disableButton = true;
+				if(disableButton)
 					GUI.Label(new Rect(xPos[7],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","SearchBtnDisabled");
 				else if(GUI.Button(new Rect(xPos[7],Screen.height-(50*guiModifier()),(45*guiModifier()),(50*guiModifier())),"","SearchBtn")) {
 					if(drawFlag) showingDrawPopupWarning=true;
@@ -312,8 +312,8 @@ public partial class guiMenu : MonoBehaviour {
 		} else {
 			// -- PLAY BUTTON
 			if(playbackMode!=2) {
-				disableHelp = endOfScene;
-				if(onLearnScreen || onMediaScreen || inGalleryImage) disableHelp=true;
+				disableButton = endOfScene;
+				if(onLearnScreen || onMediaScreen || inGalleryImage) disableButton=true;
 				float newX = xPos[2];
 				// Media and movie playback centre a single play button on the screen.
 				if(onMediaScreen || inGalleryMovie || movieAsset!=null || inGalleryImage) newX = ((Screen.width-45)/2);
@@ -327,7 +327,7 @@ public partial class guiMenu : MonoBehaviour {
 					GUI.Box(new Rect(Screen.width-190,Screen.height-52,184,46),"","Logo");
 					GUI.skin = bottomBarSkin;
 				}
-				else if(disableHelp)
+				else if(disableButton)
 					GUI.Label(new Rect(newX,Screen.height-((onMediaScreen || inGalleryMovie || inGalleryImage)?50:42)*guiModifier(),((onMediaScreen || inGalleryMovie || inGalleryImage)?45:146)*guiModifier(),((onMediaScreen || inGalleryImage || inGalleryMovie)?50:26)*guiModifier()),"",(onMediaScreen || inGalleryMovie || inGalleryImage)?"MediaPlayBtnDisabled":"PlayBtnDisabled");
 				else {
 					string buttonStyle;
@@ -384,7 +384,7 @@ public partial class guiMenu : MonoBehaviour {
 				}
 			// -- END PLAY BUTTON
 
-				disableHelp = false;
+				disableButton = false;
 				int seekBarX = (int)xPos[5];
 				int seekBarEndX = (int)xPos[6];
 				if(onMediaScreen || inGalleryMovie || inGalleryImage || movieAsset!=null) {
@@ -393,13 +393,13 @@ public partial class guiMenu : MonoBehaviour {
 				}
 				// The seek time is saved first so that a slider drag can be detected after
 				// drawing.
-				float temp = timelineManagerFunctionsReference.seekTime;
-				if(endOfScene || onMediaScreen || movieAsset!=null) disableHelp=true; // no seek bar mid-movie
+				float seekTimeBefore = timelineManagerFunctionsReference.seekTime;
+				if(endOfScene || onMediaScreen || movieAsset!=null) disableButton=true; // no seek bar mid-movie
 				// The seek bar is hidden in explore mode, on the menus, in gallery items and in
 				// movie mode.
 				if(timelineManagerFunctionsReference.exploreModeOn || onLearnScreen || onMediaScreen || inGalleryMovie || inGalleryImage || timelineManagerFunctionsReference.movieModeOn) {
 					// nada!
-				} else if(disableHelp) {
+				} else if(disableButton) {
 					// nuthin YO
 				} else if(timelineManagerFunctionsReference.timelinePlay && !autoOffConfirm) {
 					// The slider's range is the canned animation length, so a zero length leaves
@@ -410,7 +410,7 @@ public partial class guiMenu : MonoBehaviour {
 				}
 				// A change sets up the timeline again. When paused, the camera is taken off its
 				// rails here, because a playing timeline handles this elsewhere.
-				if(temp != timelineManagerFunctionsReference.seekTime) {
+				if(seekTimeBefore != timelineManagerFunctionsReference.seekTime) {
 					guiFunctionsReference.resetAll("initTimeline");
 					if(!timelineManagerFunctionsReference.timelinePlay) //this gets handled in timelineFunc if playing
 					{
@@ -431,12 +431,12 @@ public partial class guiMenu : MonoBehaviour {
 	public virtual void InfoFunction(int windowId) {  // SHOWS INFO POPUPS UPON EW CLICK
 		GUI.skin = popupsSkin;
 		int height = 0;
-		int clickedType = PlayerPrefs.GetInt("_load_content");
+		int loadedContent = PlayerPrefs.GetInt("_load_content");
 		int index = -1;
 
 		// Only these content numbers have info text. They map in order onto infoTextArray entries
 		// 0 to 6, and any other value draws nothing.
-		switch(clickedType) {
+		switch(loadedContent) {
 			case 0: index=0;break;
 			case 3: index=1;break;
 			case 5: index=2;break;
@@ -452,9 +452,9 @@ public partial class guiMenu : MonoBehaviour {
 			// The height is the wrapped text height at a width of 266, plus 50 for the header, so
 			// the window grows with the text.
 			height = (int)(GUI.skin.GetStyle("DefinitionText").CalcHeight(docsText,(266*guiModifier()))+(50*guiModifier()));
-			// Keeps the window bottom aligned with the top of the 59 pixel bottom bar, with a
-			// margin from the right edge.
-			docsRectEW = new Rect(Screen.width-(280*guiModifier()),Screen.height-(59*guiModifier())-height,(266*guiModifier()),height);
+			// Keeps the window bottom aligned with the top of the bottom bar, with a margin from
+			// the right edge.
+			docsRectEW = new Rect(Screen.width-(280*guiModifier()),Screen.height-bottomBarHeight-height,(266*guiModifier()),height);
 			GUI.Box(new Rect(0,(50*guiModifier()),(266*guiModifier()),height-(50*guiModifier())),(infoTextArray[index] as string),"DefinitionText");
 			GUI.Box(new Rect(0,10,(266*guiModifier()),(30*guiModifier())),"Info","HeaderBar");
 		}

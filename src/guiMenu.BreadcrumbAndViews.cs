@@ -14,15 +14,14 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         int breadcrumbWidth = 0;
         int tab = 0;
         int boldTab = 0;
-        string breadcrumbString = (string)null;
-        int rows0Ffset = 0;
+        string breadcrumbString = null;
+        int rowsOffset = 0;
         int manualOffset = (int)(5 * guiModifier());
         float roll = 0;
-        roll = 0;
-        UnityEngine.GameObject temp = (UnityEngine.GameObject)null;
+        UnityEngine.GameObject ancestor = null;
         if (obj != null)
         {
-            temp = obj;
+            ancestor = obj;
             // The ancestor list is rebuilt only when the selection changes, so the parent walk
             // does not run on every OnGUI pass.
             if (obj != this.lastBreadcrumbObj)
@@ -32,25 +31,25 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                 // appears in the trail. It reads transform.parent at every step, so obj must sit
                 // somewhere below an object with that name. Entries are appended leaf first: index
                 // 0 is obj and the last index is the topmost ancestor.
-                for (; temp.transform.parent.name != "Anatomy"; temp = ((UnityEngine.Component)temp.transform.parent).gameObject)
-                    this.ancestorList[this.ancestorList.length] = (object)temp;
+                for (; ancestor.transform.parent.name != "Anatomy"; ancestor = ancestor.transform.parent.gameObject)
+                    this.ancestorList[this.ancestorList.length] = ancestor;
                 this.lastBreadcrumbObj = obj;
             }
             UnityEngine.GUI.skin = this.topAreaSkin;
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float)-((double)roll), (float)this.topBarHeight, (float)UnityEngine.Screen.width, (float)this.breadcrumbHeight), string.Empty, (UnityEngine.GUIStyle)"BreadcrumbBackground");
-            UnityEngine.GUILayout.Space((float)this.topBarHeight);
-            UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-            UnityEngine.GUILayout.Space((float)(-(double)roll + (double)manualOffset));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(-roll, this.topBarHeight, UnityEngine.Screen.width, this.breadcrumbHeight), string.Empty, "BreadcrumbBackground");
+            UnityEngine.GUILayout.Space(this.topBarHeight);
+            UnityEngine.GUILayout.BeginHorizontal();
+            UnityEngine.GUILayout.Space(-roll + manualOffset);
             breadcrumbWidth = 0;
             tab = 0;
             boldTab = 0;
             breadcrumbString = string.Empty;
-            rows0Ffset = 1;
+            rowsOffset = 1;
             // The loop runs backwards so the trail reads from the root to the selection. Index 0,
             // the selected object, is drawn last and in bold.
             for (int index = this.ancestorList.length - 1; index >= 0; --index)
             {
-                string buttonText = ((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject)).name;
+                string buttonText = (this.ancestorList[index] as UnityEngine.GameObject).name;
                 // Anything from the first '#' onwards is dropped from the displayed name, and
                 // square brackets are shown as parentheses. For example, "Aorta#12 [L]" is shown
                 // as "Aorta (L)".
@@ -83,15 +82,15 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                     if (breadcrumbWidth > UnityEngine.Screen.width - manualOffset * 2)
                     {
                         UnityEngine.GUILayout.EndHorizontal();
-                        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginVertical();
                         UnityEngine.GUILayout.EndVertical();
-                        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginHorizontal();
                         // Each extra row gets its own background strip directly below the previous
-                        // one, at topBarHeight + breadcrumbHeight × rows0Ffset. rows0Ffset starts
+                        // one, at topBarHeight + breadcrumbHeight × rowsOffset. rowsOffset starts
                         // at 1 because the first strip was drawn before the loop.
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)-((double)roll), (float)((double)this.topBarHeight + (double)this.breadcrumbHeight * (double)rows0Ffset), (float)UnityEngine.Screen.width, (float)this.breadcrumbHeight), string.Empty, (UnityEngine.GUIStyle)"BreadcrumbBackground");
-                        ++rows0Ffset;
-                        UnityEngine.GUILayout.Space((float)(-(double)roll + (double)manualOffset));
+                        UnityEngine.GUI.Box(new UnityEngine.Rect(-roll, this.topBarHeight + this.breadcrumbHeight * rowsOffset, UnityEngine.Screen.width, this.breadcrumbHeight), string.Empty, "BreadcrumbBackground");
+                        ++rowsOffset;
+                        UnityEngine.GUILayout.Space(-roll + manualOffset);
                         // The new row starts measuring from the item that caused the wrap, so that
                         // item opens the next line.
                         breadcrumbString = buttonText + " > ";
@@ -100,38 +99,24 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                     // ancestor is drawn as a disabled label.
                     if (this.utilityFunctionsReference.isAncestor((ancestorList[index] as UnityEngine.GameObject).transform, this.loadingFunctionsReference.circulatorySystem))
                     {
-                        if (UnityEngine.GUILayout.Button(buttonText, (UnityEngine.GUIStyle)"BarText", new UnityEngine.GUILayoutOption[2]
-                        {
-              UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        }))
+                        if (UnityEngine.GUILayout.Button(buttonText, "BarText", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false)))
                         {
                             // The object is made visible before it is selected. Both calls
                             // identify it by the transform's instance ID as a string, not by the
                             // GameObject's ID.
-                            this.visibilityFunctionsReference.showObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
-                            this.selectionFunctionsReference.selectObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
+                            this.visibilityFunctionsReference.showObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
+                            this.selectionFunctionsReference.selectObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
                             this.selectionFunctionsReference.lastSelectedObject = this.ancestorList[index] as UnityEngine.GameObject;
                         }
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
-                        UnityEngine.GUILayout.Label(">", (UnityEngine.GUIStyle)"BarText", new UnityEngine.GUILayoutOption[1]
-                        {
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        });
+                        UnityEngine.GUILayout.Label(">", "BarText", UnityEngine.GUILayout.ExpandWidth(false));
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
                     }
                     else
                     {
-                        UnityEngine.GUILayout.Label(buttonText, (UnityEngine.GUIStyle)"BarTextDisabled", new UnityEngine.GUILayoutOption[2]
-                        {
-              UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        });
+                        UnityEngine.GUILayout.Label(buttonText, "BarTextDisabled", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false));
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
-                        UnityEngine.GUILayout.Label(">", (UnityEngine.GUIStyle)"BarText", new UnityEngine.GUILayoutOption[1]
-                        {
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        });
+                        UnityEngine.GUILayout.Label(">", "BarText", UnityEngine.GUILayout.ExpandWidth(false));
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
                     }
                 }
@@ -140,50 +125,42 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                     if (breadcrumbWidth > UnityEngine.Screen.width - manualOffset * 2)
                     {
                         UnityEngine.GUILayout.EndHorizontal();
-                        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginVertical();
                         UnityEngine.GUILayout.EndVertical();
-                        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)-((double)roll), (float)((double)this.topBarHeight + (double)this.breadcrumbHeight * (double)rows0Ffset), (float)UnityEngine.Screen.width, (float)this.breadcrumbHeight), string.Empty, (UnityEngine.GUIStyle)"BreadcrumbBackground");
-                        ++rows0Ffset;
-                        UnityEngine.GUILayout.Space((float)(-(double)roll + (double)manualOffset));
+                        UnityEngine.GUILayout.BeginHorizontal();
+                        UnityEngine.GUI.Box(new UnityEngine.Rect(-roll, this.topBarHeight + this.breadcrumbHeight * rowsOffset, UnityEngine.Screen.width, this.breadcrumbHeight), string.Empty, "BreadcrumbBackground");
+                        ++rowsOffset;
+                        UnityEngine.GUILayout.Space(-roll + manualOffset);
                         // When the selected item itself wraps, nothing follows it, so the
                         // measuring string is reset to empty.
                         breadcrumbString = string.Empty;
                     }
                     if (this.utilityFunctionsReference.isAncestor((ancestorList[index] as UnityEngine.GameObject).transform, this.loadingFunctionsReference.circulatorySystem))
                     {
-                        if (UnityEngine.GUILayout.Button(buttonText, (UnityEngine.GUIStyle)"BarTextBold", new UnityEngine.GUILayoutOption[2]
+                        if (UnityEngine.GUILayout.Button(buttonText, "BarTextBold", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false)))
                         {
-              UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        }))
-                        {
-                            this.visibilityFunctionsReference.showObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
+                            this.visibilityFunctionsReference.showObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
                             // Clicking the current selection uses selectVisibleObjectByID, while
                             // ancestors use selectObjectByID.
-                            this.selectionFunctionsReference.selectVisibleObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
+                            this.selectionFunctionsReference.selectVisibleObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
                             this.selectionFunctionsReference.lastSelectedObject = this.ancestorList[index] as UnityEngine.GameObject;
                         }
                     }
                     else
-                        UnityEngine.GUILayout.Label(buttonText, (UnityEngine.GUIStyle)"BarTextBold", new UnityEngine.GUILayoutOption[2]
-                        {
-              UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        });
+                        UnityEngine.GUILayout.Label(buttonText, "BarTextBold", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false));
                 }
             }
             UnityEngine.GUILayout.EndHorizontal();
             // The number of rows used is stored so the surrounding layout can allow for a trail
             // that spans several rows.
-            this.breadcrumbRows = rows0Ffset;
+            this.breadcrumbRows = rowsOffset;
         }
         else
         {
             // With nothing selected, the cache is cleared so the trail is rebuilt for the next
             // selection.
             this.ancestorList.Clear();
-            this.lastBreadcrumbObj = (UnityEngine.GameObject)null;
+            this.lastBreadcrumbObj = null;
         }
         // This runs on both branches, so the skin is restored even when nothing is drawn.
         UnityEngine.GUI.skin = this.vbSkin;
@@ -198,33 +175,32 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         int breadcrumbWidth = 0;
         int tab = 0;
         int boldTab = 0;
-        string breadcrumbString = (string)null;
-        int rows0Ffset = 0;
+        string breadcrumbString = null;
+        int rowsOffset = 0;
         int manualOffset = (int)(5 * guiModifier());
         float roll = 0;
-        roll = 0;
-        UnityEngine.GameObject temp = (UnityEngine.GameObject)null;
+        UnityEngine.GameObject ancestor = null;
         if (obj != null)
         {
-            temp = obj;
+            ancestor = obj;
             // lastBreadcrumbObj is set here as well, so displayBreadcrumb will not rebuild the
             // list for the same object and will keep this single-entry list.
             this.lastBreadcrumbObj = obj;
             this.ancestorList.Clear();
-            this.ancestorList[0] = (object)obj;
+            this.ancestorList[0] = obj;
             UnityEngine.GUI.skin = this.topAreaSkin;
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float)-((double)roll), (float)this.topBarHeight, (float)UnityEngine.Screen.width, (float)this.breadcrumbHeight), string.Empty, (UnityEngine.GUIStyle)"BreadcrumbBackground");
-            UnityEngine.GUILayout.Space((float)this.topBarHeight);
-            UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-            UnityEngine.GUILayout.Space((float)(-(double)roll + (double)manualOffset));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(-roll, this.topBarHeight, UnityEngine.Screen.width, this.breadcrumbHeight), string.Empty, "BreadcrumbBackground");
+            UnityEngine.GUILayout.Space(this.topBarHeight);
+            UnityEngine.GUILayout.BeginHorizontal();
+            UnityEngine.GUILayout.Space(-roll + manualOffset);
             breadcrumbWidth = 0;
             tab = 0;
             boldTab = 0;
             breadcrumbString = string.Empty;
-            rows0Ffset = 1;
+            rowsOffset = 1;
             for (int index = this.ancestorList.length - 1; index >= 0; --index)
             {
-                string buttonText = ((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject)).name;
+                string buttonText = (this.ancestorList[index] as UnityEngine.GameObject).name;
                 if (buttonText.IndexOf("#") != -1)
                     buttonText = buttonText.Substring(0, buttonText.IndexOf("#"));
                 buttonText = buttonText.Replace("[", "(");
@@ -246,35 +222,28 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                     if (breadcrumbWidth > UnityEngine.Screen.width - manualOffset * 2)
                     {
                         UnityEngine.GUILayout.EndHorizontal();
-                        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginVertical();
                         UnityEngine.GUILayout.EndVertical();
-                        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginHorizontal();
                         // The background strip needs topAreaSkin, and the skin is switched back
                         // immediately so the following buttons are drawn with vbSkin.
                         UnityEngine.GUI.skin = this.topAreaSkin;
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)-((double)roll), (float)((double)this.topBarHeight + (double)this.breadcrumbHeight * (double)rows0Ffset), (float)UnityEngine.Screen.width, (float)this.breadcrumbHeight), string.Empty, (UnityEngine.GUIStyle)"BreadcrumbBackground");
+                        UnityEngine.GUI.Box(new UnityEngine.Rect(-roll, this.topBarHeight + this.breadcrumbHeight * rowsOffset, UnityEngine.Screen.width, this.breadcrumbHeight), string.Empty, "BreadcrumbBackground");
                         UnityEngine.GUI.skin = this.vbSkin;
-                        ++rows0Ffset;
-                        UnityEngine.GUILayout.Space((float)(-(double)roll + (double)manualOffset));
+                        ++rowsOffset;
+                        UnityEngine.GUILayout.Space(-roll + manualOffset);
                         breadcrumbString = buttonText + " > ";
                     }
                     if (this.utilityFunctionsReference.isAncestor((ancestorList[index] as UnityEngine.GameObject).transform, this.loadingFunctionsReference.circulatorySystem))
                     {
-                        if (UnityEngine.GUILayout.Button(buttonText, (UnityEngine.GUIStyle)"BarText", new UnityEngine.GUILayoutOption[2]
+                        if (UnityEngine.GUILayout.Button(buttonText, "BarText", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false)))
                         {
-              UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        }))
-                        {
-                            this.visibilityFunctionsReference.showObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
-                            this.selectionFunctionsReference.selectObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
+                            this.visibilityFunctionsReference.showObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
+                            this.selectionFunctionsReference.selectObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
                             this.selectionFunctionsReference.lastSelectedObject = this.ancestorList[index] as UnityEngine.GameObject;
                         }
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
-                        UnityEngine.GUILayout.Label(">", (UnityEngine.GUIStyle)"breadcrumbText", new UnityEngine.GUILayoutOption[1]
-                        {
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        });
+                        UnityEngine.GUILayout.Label(">", "breadcrumbText", UnityEngine.GUILayout.ExpandWidth(false));
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
                     }
                     else
@@ -282,17 +251,10 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                         // In this trail, a structure outside the circulatory system is still a
                         // button, but clicking it sets marketingOpen instead of selecting
                         // anything.
-                        if (UnityEngine.GUILayout.Button(buttonText, (UnityEngine.GUIStyle)"breadcrumbDisabledText", new UnityEngine.GUILayoutOption[2]
-                        {
-              UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        }))
+                        if (UnityEngine.GUILayout.Button(buttonText, "breadcrumbDisabledText", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false)))
                             this.marketingOpen = true;
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
-                        UnityEngine.GUILayout.Label(">", (UnityEngine.GUIStyle)"breadcrumbDisabledText", new UnityEngine.GUILayoutOption[1]
-                        {
-              UnityEngine.GUILayout.ExpandWidth(false)
-                        });
+                        UnityEngine.GUILayout.Label(">", "breadcrumbDisabledText", UnityEngine.GUILayout.ExpandWidth(false));
                         UnityEngine.GUILayout.Space(4f * this.guiModifier());
                     }
                 }
@@ -301,35 +263,31 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                     if (breadcrumbWidth > UnityEngine.Screen.width - manualOffset * 2)
                     {
                         UnityEngine.GUILayout.EndHorizontal();
-                        UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginVertical();
                         UnityEngine.GUILayout.EndVertical();
-                        UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
+                        UnityEngine.GUILayout.BeginHorizontal();
                         UnityEngine.GUI.skin = this.topAreaSkin;
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)-((double)roll), (float)((double)this.topBarHeight + (double)this.breadcrumbHeight * (double)rows0Ffset), (float)UnityEngine.Screen.width, (float)this.breadcrumbHeight), string.Empty, (UnityEngine.GUIStyle)"BreadcrumbBackground");
+                        UnityEngine.GUI.Box(new UnityEngine.Rect(-roll, this.topBarHeight + this.breadcrumbHeight * rowsOffset, UnityEngine.Screen.width, this.breadcrumbHeight), string.Empty, "BreadcrumbBackground");
                         UnityEngine.GUI.skin = this.vbSkin;
-                        ++rows0Ffset;
-                        UnityEngine.GUILayout.Space((float)(-(double)roll + (double)manualOffset));
+                        ++rowsOffset;
+                        UnityEngine.GUILayout.Space(-roll + manualOffset);
                         breadcrumbString = string.Empty;
                     }
-                    if (UnityEngine.GUILayout.Button(buttonText, (UnityEngine.GUIStyle)"BarText", new UnityEngine.GUILayoutOption[2]
+                    if (UnityEngine.GUILayout.Button(buttonText, "BarText", UnityEngine.GUILayout.MinHeight(this.breadcrumbHeight), UnityEngine.GUILayout.ExpandWidth(false)))
                     {
-            UnityEngine.GUILayout.MinHeight((float) this.breadcrumbHeight),
-            UnityEngine.GUILayout.ExpandWidth(false)
-                    }))
-                    {
-                        this.visibilityFunctionsReference.showObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
-                        this.selectionFunctionsReference.selectVisibleObjectByID(((UnityEngine.Object)(this.ancestorList[index] as UnityEngine.GameObject).transform).GetInstanceID().ToString());
+                        this.visibilityFunctionsReference.showObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
+                        this.selectionFunctionsReference.selectVisibleObjectByID((this.ancestorList[index] as UnityEngine.GameObject).transform.GetInstanceID().ToString());
                         this.selectionFunctionsReference.lastSelectedObject = this.ancestorList[index] as UnityEngine.GameObject;
                     }
                 }
             }
             UnityEngine.GUILayout.EndHorizontal();
-            this.breadcrumbRows = rows0Ffset;
+            this.breadcrumbRows = rowsOffset;
         }
         else
         {
             this.ancestorList.Clear();
-            this.lastBreadcrumbObj = (UnityEngine.GameObject)null;
+            this.lastBreadcrumbObj = null;
         }
         UnityEngine.GUI.skin = this.vbSkin;
     }
@@ -368,7 +326,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         // Eight 72-pixel thumbnails take 576 pixels, and the rest of the width is split into nine
         // gaps, capped at 48. For example, at 1024×768, (1024 − 576) / 9 ≈ 49.8, which becomes 48.
         // At 800×600 the result is 224 / 9, giving 24.
-        padding = (int)UnityEngine.Mathf.Min(48f, (UnityEngine.Mathf.Min((float)UnityEngine.Screen.width, 1024f * (float)UnityEngine.Screen.height / 768f) - 576f) / 9f);
+        padding = (int)UnityEngine.Mathf.Min(48f, (UnityEngine.Mathf.Min(UnityEngine.Screen.width, 1024f * UnityEngine.Screen.height / 768f) - 576f) / 9f);
         topPadding = this.scaleMod != 1 ? 2 : 12;
         topPadding2 = this.scaleMod != 1 ? 12 : 25;
 
@@ -379,18 +337,18 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         {
             if (this.qvStart == 0)
             {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width - 30 * this.guiModifier()), (float)(((double)UnityEngine.Screen.height - 75.0 * (double)this.guiModifier()) / 2.0), (float)(30.0 * (double)this.guiModifier()), (float)(75.0 * (double)this.guiModifier())), string.Empty, (UnityEngine.GUIStyle)"quickviewsNext") || UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width - 120 * this.guiModifier()), 0.0f, (float)(100.0 * (double)this.guiModifier()), 43f * this.guiModifier()), "Go to Page 2 >", (UnityEngine.GUIStyle)"topBarText"))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 30 * this.guiModifier(), (UnityEngine.Screen.height - 75 * this.guiModifier()) / 2, 30 * this.guiModifier(), 75 * this.guiModifier()), string.Empty, "quickviewsNext") || UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 120 * this.guiModifier(), 0.0f, 100 * this.guiModifier(), 43f * this.guiModifier()), "Go to Page 2 >", "topBarText"))
                 {
-                    UnityEngine.Debug.Log((object)"NEXT!");
+                    UnityEngine.Debug.Log("NEXT!");
                     this.qvStart = 36;
                 }
                 this.qvEnd = 1;
             }
             else
             {
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width - 30 * this.guiModifier()), (float)(((double)UnityEngine.Screen.height - 75.0 * (double)this.guiModifier()) / 2.0), (float)(30.0 * (double)this.guiModifier()), (float)(75.0 * (double)this.guiModifier())), string.Empty, (UnityEngine.GUIStyle)"quickviewsPrev") || UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width - 131 * this.guiModifier()), 0.0f, (float)((double)110 * (double)this.guiModifier()), (float)((double)43 * (double)this.guiModifier())), "< Back to Page 1", (UnityEngine.GUIStyle)"topBarText"))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 30 * this.guiModifier(), (UnityEngine.Screen.height - 75 * this.guiModifier()) / 2, 30 * this.guiModifier(), 75 * this.guiModifier()), string.Empty, "quickviewsPrev") || UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 131 * this.guiModifier(), 0.0f, 110 * this.guiModifier(), 43 * this.guiModifier()), "< Back to Page 1", "topBarText"))
                 {
-                    UnityEngine.Debug.Log((object)"PREV!");
+                    UnityEngine.Debug.Log("PREV!");
                     this.qvStart = 0;
                 }
                 this.qvEnd = 0;
@@ -410,7 +368,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             // Adds extra space above the first row so the grid sits below the title labels.
             if (index == this.qvStart)
             {
-                UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]); ;
+                UnityEngine.GUILayout.BeginVertical();
                 UnityEngine.GUILayout.Space(120 * scaleMod);
                 UnityEngine.GUILayout.EndVertical();
             }
@@ -420,21 +378,21 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             {
                 if (index != this.qvStart)
                 {
-                    UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]); ;
-                    UnityEngine.GUILayout.Space((float)topPadding);
+                    UnityEngine.GUILayout.BeginVertical();
+                    UnityEngine.GUILayout.Space(topPadding);
                     UnityEngine.GUILayout.EndVertical();
                 }
                 else
                 {
-                    UnityEngine.GUILayout.BeginVertical(new UnityEngine.GUILayoutOption[0]); ;
-                    UnityEngine.GUILayout.Space((float)topPadding2);
+                    UnityEngine.GUILayout.BeginVertical();
+                    UnityEngine.GUILayout.Space(topPadding2);
                     UnityEngine.GUILayout.EndVertical();
                 }
-                UnityEngine.GUILayout.BeginHorizontal(new UnityEngine.GUILayoutOption[0]);
-                UnityEngine.GUILayout.Space((float)padding);
+                UnityEngine.GUILayout.BeginHorizontal();
+                UnityEngine.GUILayout.Space(padding);
             }
             else
-                UnityEngine.GUILayout.Space((float)padding);
+                UnityEngine.GUILayout.Space(padding);
             // Thumbnail files are numbered from 1 and padded to two digits. For example, index 0
             // loads "…01" and index 9 loads "…10".
             if (index >= 9)
@@ -462,26 +420,22 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             }
             // Views past index 31 use a different thumbnail style when scaleMod is not 1. A click
             // is ignored while touchingHelp() reports a touch on the help overlay.
-            if (UnityEngine.GUILayout.Button(new UnityEngine.GUIContent(((object)views[index] as quickviewsObject).shortName.ToString(), (UnityEngine.Texture)this.thumbArray[index]), (UnityEngine.GUIStyle)(this.scaleMod != 1 && index > 31 ? "quickviewsThumb2" : "quickviewsThumb"), new UnityEngine.GUILayoutOption[2]
-            {
-                UnityEngine.GUILayout.Width((float)(72.0 * (double)this.guiModifier())),
-                UnityEngine.GUILayout.Height((float)(100.0 * (double)this.guiModifier()))
-            }) && !this.touchingHelp())
+            if (UnityEngine.GUILayout.Button(new UnityEngine.GUIContent(views[index].shortName, this.thumbArray[index]), this.scaleMod != 1 && index > 31 ? "quickviewsThumb2" : "quickviewsThumb", UnityEngine.GUILayout.Width(72 * this.guiModifier()), UnityEngine.GUILayout.Height(100 * this.guiModifier())) && !this.touchingHelp())
             {
                 // The scale is stored in the current GUI scale so the view opens at its intended
                 // size.
-                this.quickviewsScale = ((object)views[index] as quickviewsObject).originalSize * this.guiModifier();
-                this.quickviewsTimeline = ((object)views[index] as quickviewsObject).timeline;
+                this.quickviewsScale = views[index].originalSize * this.guiModifier();
+                this.quickviewsTimeline = views[index].timeline;
                 this.timelineManagerFunctionsReference.StartCoroutine_Auto(this.timelineManagerFunctionsReference.initTimeline(this.quickviewsTimeline));
                 this.lastQuickviewsSelection = this.quickviewsSelection;
-                this.quickviewsFullName = ((object)views[index] as quickviewsObject).fullName;
+                this.quickviewsFullName = views[index].fullName;
                 // Clearing the selection hides the grid on the next frame. The cached textures and
                 // background images are then released so that Resources.UnloadUnusedAssets can
                 // free them, and the rest of the grid is not drawn, so nothing reloads them.
                 this.quickviewsSelection = string.Empty;
                 for (int position = 0; position < this.thumbArray.Length; ++position)
-                    this.thumbArray[position] = (UnityEngine.Texture2D)null;
-                this.thumbArray = (UnityEngine.Texture2D[])null;
+                    this.thumbArray[position] = null;
+                this.thumbArray = null;
                 this.destroyBgImages();
                 UnityEngine.GUILayout.EndHorizontal();
                 break;
@@ -500,8 +454,8 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         this.objectInspectionScript.distance = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(drawRegion.x + 25f, drawRegion.y, 83f, 20f), this.objectInspectionScript.distance, this.objectInspectionScript.distanceMax, this.objectInspectionScript.distanceMin);
         // This invisible box covers the slider only to supply the "Zoom slider" tooltip.
         UnityEngine.GUI.Box(new UnityEngine.Rect(drawRegion.x + 25f, drawRegion.y, 83f, 20f), new UnityEngine.GUIContent(string.Empty, "Zoom slider"), UnityEngine.GUIStyle.none);
-        UnityEngine.GUI.Box(new UnityEngine.Rect(15f, drawRegion.y, 12f, 24f), string.Empty, (UnityEngine.GUIStyle)"zoomOutIcon");
-        UnityEngine.GUI.Box(new UnityEngine.Rect(123f, drawRegion.y, 16f, 31f), string.Empty, (UnityEngine.GUIStyle)"zoomInIcon");
+        UnityEngine.GUI.Box(new UnityEngine.Rect(15f, drawRegion.y, 12f, 24f), string.Empty, "zoomOutIcon");
+        UnityEngine.GUI.Box(new UnityEngine.Rect(123f, drawRegion.y, 16f, 31f), string.Empty, "zoomInIcon");
         UnityEngine.GUI.skin = this.vbSkin;
     }
 
@@ -511,7 +465,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         {
             // The background textures are loaded once and reloaded only after destroyBgImages has
             // cleared them.
-            if (!(bool)(UnityEngine.Object)this.bgImagePortrait)
+            if (!this.bgImagePortrait)
             {
                 this.bgImageGradient = UnityEngine.Resources.Load("textures/newbgs/Gradient") as UnityEngine.Texture2D;
                 this.bgImagePortrait = UnityEngine.Resources.Load("textures/newbgs/ATLAS") as UnityEngine.Texture2D;
@@ -537,7 +491,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
     public virtual void displayTools(UnityEngine.Rect drawRegion)
     {
         UnityEngine.GUI.BeginGroup(drawRegion);
-        UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 0.0f, drawRegion.width, drawRegion.height), string.Empty, (UnityEngine.GUIStyle)"BubbleBottomless");
+        UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 0.0f, drawRegion.width, drawRegion.height), string.Empty, "BubbleBottomless");
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(10f * this.guiModifier(), 19f * this.guiModifier(), 108f * this.guiModifier(), 24f * this.guiModifier()), "Show"))
         {
             // The selection is made solid before it is shown, so an object that was faded comes
@@ -604,14 +558,14 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
 
     public virtual void displayPopup(int windowID)
     {
-        int ph = (int)(46f * this.guiModifier());
+        int closeButtonOffset = (int)(46f * this.guiModifier());
         // On a tall popup, the Close button's offset from the bottom is a fixed 37 pixels instead
         // of the scaled 46.
         if (this.popupHeight > 660f * this.guiModifier())
-            ph = 37;
+            closeButtonOffset = 37;
         // Unless Close is clicked, nothing changes. Clicking it hides the popup and resets its
         // size and style.
-        if (!UnityEngine.GUI.Button(new UnityEngine.Rect((float)(((double)this.popupWidth - 128.0 * (double)this.guiModifier()) / 2.0), (float)((double)this.popupHeight - (double)ph), (float)(128.0 * (double)this.guiModifier()), (float)(32.0 * (double)this.guiModifier())), "Close"))
+        if (!UnityEngine.GUI.Button(new UnityEngine.Rect((this.popupWidth - 128 * this.guiModifier()) / 2, this.popupHeight - closeButtonOffset, 128 * this.guiModifier(), 32 * this.guiModifier()), "Close"))
             return;
         this.popupBool = false;
         this.popupWidth = 0;
@@ -630,27 +584,25 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         string id = string.Empty;
         string text = string.Empty;
         string name = string.Empty;
-        float popupWidthNew = drawRegion.width;
-        float temp2 = 0.0f;
         if (this.selectionFunctionsReference.lastSelectedObject != null)
         {
             id = this.utilityFunctionsReference.getID(this.selectionFunctionsReference.lastSelectedObject.gameObject);
-            name = ((UnityEngine.Object)this.selectionFunctionsReference.lastSelectedObject).name;
+            name = this.selectionFunctionsReference.lastSelectedObject.name;
             if (name.IndexOf("#") != -1)
                 name = name.Substring(0, name.IndexOf("#"));
             name = name.Replace("[", "(");
             name = name.Replace("]", ")");
             // Definitions are looked up by the ID from getID. A missing entry shows a fixed
             // message instead of empty text.
-            if (this.systemLoadingBarReference.definitionsHash[(object)id] != null)
-                text = (string)RuntimeServices.Coerce(this.systemLoadingBarReference.definitionsHash[(object)id], typeof(string));
+            if (this.systemLoadingBarReference.definitionsHash[id] != null)
+                text = (string)RuntimeServices.Coerce(this.systemLoadingBarReference.definitionsHash[id], typeof(string));
             else
                 text = "No definition available.";
-            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 0.0f, drawRegion.width, 30f * this.guiModifier()), name, (UnityEngine.GUIStyle)"HeaderBar");
-            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 50f * this.guiModifier(), drawRegion.width, drawRegion.height - 50f * this.guiModifier()), text, (UnityEngine.GUIStyle)"DefinitionText");
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(drawRegion.width - 45f * this.guiModifier(), 2f * this.guiModifier(), 42f * this.guiModifier(), 26f * this.guiModifier()), "Done", (UnityEngine.GUIStyle)"BarBtn"))
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 0.0f, drawRegion.width, 30f * this.guiModifier()), name, "HeaderBar");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 50f * this.guiModifier(), drawRegion.width, drawRegion.height - 50f * this.guiModifier()), text, "DefinitionText");
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(drawRegion.width - 45f * this.guiModifier(), 2f * this.guiModifier(), 42f * this.guiModifier(), 26f * this.guiModifier()), "Done", "BarBtn"))
             {
-                UnityEngine.Debug.Log((object)"close definition!");
+                UnityEngine.Debug.Log("close definition!");
                 // Clicking Done calls toggleButtons with an empty name to close the panel. It does
                 // this whether or not a structure is selected.
                 this.toggleButtons(string.Empty);
@@ -658,11 +610,11 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         }
         else
         {
-            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 0.0f, drawRegion.width, 30f * this.guiModifier()), "No structure selected.", (UnityEngine.GUIStyle)"HeaderBar");
-            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 50f * this.guiModifier(), drawRegion.width, drawRegion.height - 50f * this.guiModifier()), "Select a structure to view its definition.", (UnityEngine.GUIStyle)"DefinitionText");
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(drawRegion.width - 45f * this.guiModifier(), 2f * this.guiModifier(), 42f * this.guiModifier(), 26f * this.guiModifier()), "Done", (UnityEngine.GUIStyle)"BarBtn"))
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 0.0f, drawRegion.width, 30f * this.guiModifier()), "No structure selected.", "HeaderBar");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0.0f, 50f * this.guiModifier(), drawRegion.width, drawRegion.height - 50f * this.guiModifier()), "Select a structure to view its definition.", "DefinitionText");
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(drawRegion.width - 45f * this.guiModifier(), 2f * this.guiModifier(), 42f * this.guiModifier(), 26f * this.guiModifier()), "Done", "BarBtn"))
             {
-                UnityEngine.Debug.Log((object)"close definition!");
+                UnityEngine.Debug.Log("close definition!");
                 this.toggleButtons(string.Empty);
             }
         }

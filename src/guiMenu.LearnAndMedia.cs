@@ -373,7 +373,7 @@ public partial class guiMenu : MonoBehaviour {
 		// that width, 576 (eight thumbs of 72) is taken off and the rest is split over 9 gaps, at
 		// most 48. At 1024x768, 1024-576=448, /9≈49, so the gap is capped to 48. At 800x600,
 		// 800-576=224, /9≈24.
-		hzOffset = (int)(Mathf.Min ((float)48, (Mathf.Min ((float)Screen.width,1024f * Screen.height / 768f) - 576)/9));
+		hzOffset = (int)(Mathf.Min (48, (Mathf.Min (Screen.width,1024f * Screen.height / 768f) - 576)/9));
 		
 		y2 = (int)(24 * scaleMod);
 		vertSpace = (int)(25 * scaleMod);
@@ -417,7 +417,7 @@ public partial class guiMenu : MonoBehaviour {
 				buttonImage = Resources.Load (filename) as Texture2D;
 			}
 			
-			if (GUILayout.Button (new GUIContent(((activeMediaViews[index] as quickviewsObject).shortName).ToString (),buttonImage),"quickviewsThumb",GUILayout.Width(72 * guiModifier ()),GUILayout.Height(100 * guiModifier()))) {
+			if (GUILayout.Button (new GUIContent(activeMediaViews[index].shortName,buttonImage),"quickviewsThumb",GUILayout.Width(72 * guiModifier ()),GUILayout.Height(100 * guiModifier()))) {
 				// The currently shown component is removed before the movie starts.
 				if (GameObject.Find ("component")) {
 					Destroy(GameObject.Find ("component"));
@@ -425,10 +425,10 @@ public partial class guiMenu : MonoBehaviour {
 				// These values are read by checkPlayerPrefs. _launchMovie 1 makes it load
 				// "movies/" + _movieStr and play it with its audio.
 				PlayerPrefs.SetInt ("_launchMovie",1);
-				PlayerPrefs.SetString ("_movieStr",((activeMediaViews[index] as quickviewsObject).timeline));
+				PlayerPrefs.SetString ("_movieStr",activeMediaViews[index].timeline);
 				PlayerPrefs.SetInt ("_movieMode",2);
-				PlayerPrefs.SetString ("_movieName",(activeMediaViews[index] as quickviewsObject).fullName.ToString ());
-				PlayerPrefs.SetInt ("_movieDuration",(activeMediaViews[index] as quickviewsObject).duration);
+				PlayerPrefs.SetString ("_movieName",activeMediaViews[index].fullName);
+				PlayerPrefs.SetInt ("_movieDuration",activeMediaViews[index].duration);
 				inGalleryMovie = true;
 				leaveMediaScreen ();
 			}
@@ -449,12 +449,12 @@ public partial class guiMenu : MonoBehaviour {
 		qvStart = 0;
 		// Image rows hold 9 thumbs instead of the movies' 8, so each gap shrinks by 12*scaleMod.
 		// With scaleMod 1 and a 48 gap this gives 36.
-		hzOffset = (int)(hzOffset - (12 * scaleMod));
+		hzOffset = (int)(hzOffset - 12 * scaleMod);
 		for (index = qvStart; index < activeMediaViews.Count; index++) {
 			if (index == qvStart) {
 				GUILayout.BeginVertical ();
 					// The top margin above the image rows is 76 at scaleMod 1 and 50 otherwise.
-					GUILayout.Space ((scaleMod != 1) ? (int)50 : (int)76);
+					GUILayout.Space ((scaleMod != 1) ? 50 : 76);
 				GUILayout.EndVertical ();
 			}
 			if (index%9 == 0) {
@@ -481,13 +481,13 @@ public partial class guiMenu : MonoBehaviour {
 				buttonImage = Resources.Load (filename) as Texture2D;
 			}
 			
-			if (GUILayout.Button (new GUIContent(((activeMediaViews[index] as quickviewsObject).shortName).ToString (),buttonImage),"quickviewsThumb",GUILayout.Width(72 * guiModifier ()),GUILayout.Height(100 * guiModifier()))) {
-				PlayerPrefs.SetString ("_imageTitle",(activeMediaViews[index] as quickviewsObject).fullName);
+			if (GUILayout.Button (new GUIContent(activeMediaViews[index].shortName,buttonImage),"quickviewsThumb",GUILayout.Width(72 * guiModifier ()),GUILayout.Height(100 * guiModifier()))) {
+				PlayerPrefs.SetString ("_imageTitle",activeMediaViews[index].fullName);
 				inGalleryImage = true;
 				leaveMediaScreen ();
 				// The background is loaded from "images/" plus the item's timeline string. For
 				// image items, that field holds the image name.
-				bgImageGradient = Resources.Load ("images/" + (activeMediaViews[index] as quickviewsObject).timeline) as Texture2D;
+				bgImageGradient = Resources.Load ("images/" + activeMediaViews[index].timeline) as Texture2D;
 			}
 			// Same row-closing rule as the movie gallery, but with 9 per row to match index%9
 			// above.

@@ -6,13 +6,12 @@ public partial class guiMenu : MonoBehaviour
 {
 	public virtual void OnGUI()
 	{
-		bool alwaysTrue = true;
 		UnityEngine.GUI.skin = vbSkin;
 		loadContent = UnityEngine.PlayerPrefs.GetInt("_load_content");
         // Scale is capped at 1, so the gallery image only ever shrinks. At 800 px wide it is
         // 0.78125; at 1280 px it stays 1.
         float scale = UnityEngine.Mathf.Min(1f, UnityEngine.Screen.width / 1024f);
-		float num2;
+		float slideScale;
 		if (bgImageGradient)
 		{
 			if (inGalleryImage)
@@ -22,19 +21,19 @@ public partial class guiMenu : MonoBehaviour
 				// scaled. At 800x600 the offset clamps to 0 and the image is drawn at 800x565.6
 				// from the corner. At 1280x900 it is 128,63 at full size. The extra 50 px leaves
 				// room for the bottom bar.
-				UnityEngine.GUI.DrawTexture(new Rect(UnityEngine.Mathf.Max(0, (UnityEngine.Screen.width - (1024))) / 2, UnityEngine.Mathf.Max(0, (UnityEngine.Screen.height - 50 - (724))) / 2, 1024 * scale, 724 * scale), bgImageGradient);
+				UnityEngine.GUI.DrawTexture(new Rect(UnityEngine.Mathf.Max(0, UnityEngine.Screen.width - 1024) / 2, UnityEngine.Mathf.Max(0, UnityEngine.Screen.height - 50 - 724) / 2, 1024 * scale, 724 * scale), bgImageGradient);
 			}
 			else
 			{
 				UnityEngine.GUI.DrawTexture(new Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), bgImageGradient);
 				if (playbackMode == 2)
 				{
-					// For example, num2 is 0.75 at 768 px wide and 1 at any width of 1024 or more.
-					// The landscape image is never drawn larger than 1024x768.
-					num2 = UnityEngine.Mathf.Min((float)UnityEngine.Screen.width, (float)(1024)) / (float)(1024);
+					// For example, slideScale is 0.75 at 768 px wide and 1 at any width of 1024 or
+					// more. The landscape image is never drawn larger than 1024x768.
+					slideScale = UnityEngine.Mathf.Min(UnityEngine.Screen.width, 1024f) / 1024;
 					if (bgImageLandscape)
 					{
-						UnityEngine.GUI.DrawTexture(new Rect(UnityEngine.Mathf.Max(0, (UnityEngine.Screen.width - (1024))) / 2, UnityEngine.Mathf.Max(0, (UnityEngine.Screen.height - (768))) / 2, (1024) * num2, (768) * num2), bgImageLandscape);
+						UnityEngine.GUI.DrawTexture(new Rect(UnityEngine.Mathf.Max(0, UnityEngine.Screen.width - 1024) / 2, UnityEngine.Mathf.Max(0, UnityEngine.Screen.height - 768) / 2, 1024 * slideScale, 768 * slideScale), bgImageLandscape);
 					}
 				}
 				else if (bgImageLandscape)
@@ -48,7 +47,7 @@ public partial class guiMenu : MonoBehaviour
 			// The full-screen box uses the same style choice as the camera colour, so the movie
 			// frame matches the current light or dark theme.
 			UnityEngine.GUI.Box(new UnityEngine.Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), string.Empty, mainScriptReference.mainCamera.camera.backgroundColor == Color.black ? "blackBg" : "quizText");
-			UnityEngine.GUI.DrawTexture(new Rect(UnityEngine.Mathf.Max(0, (UnityEngine.Screen.width - (640))) / 2, UnityEngine.Mathf.Max(0, (UnityEngine.Screen.height - 50 - (480))) / 2, (640), (480)), movieTex);
+			UnityEngine.GUI.DrawTexture(new Rect(UnityEngine.Mathf.Max(0, UnityEngine.Screen.width - 640) / 2, UnityEngine.Mathf.Max(0, UnityEngine.Screen.height - 50 - 480) / 2, 640, 480), movieTex);
 		}
 		if (currentlyLoading)
 		{
@@ -138,7 +137,7 @@ public partial class guiMenu : MonoBehaviour
 				return;
 			}
 		}
-		if (quickviewsFlag == alwaysTrue && !quizFlag && UnityEngine.PlayerPrefs.GetInt("_load_content") >= 22)
+		if (quickviewsFlag && !quizFlag && UnityEngine.PlayerPrefs.GetInt("_load_content") >= 22)
 		{
 			displayQuickviews();
 		}
@@ -230,14 +229,12 @@ public partial class guiMenu : MonoBehaviour
 				UnityEngine.Vector3 scl = mainScriptReference.joystick.transform.localScale;
 				scl.x = joystickSize;
 				mainScriptReference.joystick.transform.localScale = scl;
-				float radX = mainScriptReference.joystick.transform.localScale.x;
-				UnityEngine.Vector3 rad = mainScriptReference.joystick.transform.localScale;
-				rad.y = radX;
-				mainScriptReference.joystick.transform.localScale = rad;
-				float radZ = mainScriptReference.joystick.transform.localScale.x;
-				UnityEngine.Vector3 radZScale = mainScriptReference.joystick.transform.localScale;
-				radZScale.z = radZ;
-				mainScriptReference.joystick.transform.localScale = radZScale;
+				scl = mainScriptReference.joystick.transform.localScale;
+				scl.y = scl.x;
+				mainScriptReference.joystick.transform.localScale = scl;
+				scl = mainScriptReference.joystick.transform.localScale;
+				scl.z = scl.x;
+				mainScriptReference.joystick.transform.localScale = scl;
 				mainScriptReference.wheel.guiTexture.pixelInset = new UnityEngine.Rect(15 * guiModifier(), 
 				                                             mainScriptReference.p.y - 60 * guiModifier(),
 				                                             120 * guiModifier(),
@@ -309,7 +306,7 @@ public partial class guiMenu : MonoBehaviour
 					// the flag is cleared.
 					if (!(UnityEngine.Time.time - atlasAdMessageTime >= 10) && !(UnityEngine.Time.time - atlasAdMessageTime <= 0.5f))
 					{
-						int adObjSize = default(int);
+						int adObjSize;
 						string adMessage = "This structure is not available in 3D Heart and Circulatory Premium 2.  Please visit www.anatomy-vendor.example to purchase QuabeVo 3D Human Anatomy Atlas for the entire set of 10 systems and 2,500+ anatomical structures.";
 						// The button height follows the wrapped message at the 410-unit width,
 						// plus 10 units of padding.
@@ -327,7 +324,7 @@ public partial class guiMenu : MonoBehaviour
 				}
 				// && binds tighter than ||, so any content value below 22 enables the controls,
 				// whatever the quickviews, quiz or draw state.
-				if (quickviewsSelection == string.Empty && quizFlag != alwaysTrue && drawFlag != alwaysTrue || loadContent < 22)
+				if (quickviewsSelection == string.Empty && !quizFlag && !drawFlag || loadContent < 22)
 				{
 					if (!inGalleryImage && movieAsset == null)
 					{
@@ -355,7 +352,7 @@ public partial class guiMenu : MonoBehaviour
 						{
 							joyToolsExplore();
 						}
-						if (mainScriptReference.shiftDown == alwaysTrue)
+						if (mainScriptReference.shiftDown)
 						{
 							// For example, at 1024 px with a modifier of 1, the label's x is
 							// 238.875.
@@ -383,7 +380,7 @@ public partial class guiMenu : MonoBehaviour
 						{
 							addedDisplay = string.Empty;
 						}
-						if (searchFlag == alwaysTrue)
+						if (searchFlag)
 						{
 							drawSearchType(searchTypeRect);
 						}
@@ -408,7 +405,7 @@ public partial class guiMenu : MonoBehaviour
 			UnityEngine.GUI.skin = popupsSkin;
 			if (referenceManager.telestrater().telestraterIsActive())
 			{
-				if (referenceManager.telestrater().isUsingMarker() && referenceManager.telestrater().showCustomCursor == alwaysTrue)
+				if (referenceManager.telestrater().isUsingMarker() && referenceManager.telestrater().showCustomCursor)
 				{
 					UnityEngine.Screen.showCursor = false;
 					// Input.mousePosition has its origin at the bottom left, while GUI rects start
@@ -421,7 +418,7 @@ public partial class guiMenu : MonoBehaviour
 				            "",
 				            "MarkerCursor");
 				}
-				else if (referenceManager.telestrater().isUsingEraser() && referenceManager.telestrater().showCustomCursor == alwaysTrue)
+				else if (referenceManager.telestrater().isUsingEraser() && referenceManager.telestrater().showCustomCursor)
 				{
 					UnityEngine.Screen.showCursor = false;
 					UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Input.mousePosition.x - 9,

@@ -90,7 +90,7 @@ public partial class guiMenu {
 					else
 						howManyResults = results.length%resultsPerPage;
 					
-					searchResultsHeight = (howManyResults)*searchItemHeight;
+					searchResultsHeight = howManyResults*searchItemHeight;
 				}
 				// Caps the list so the bubble, its 30 px header and its 49 px arrow fit between
 				// the top and bottom bars.
@@ -133,35 +133,34 @@ public partial class guiMenu {
 						bool visFlag = true;
 						// The lookup may return null when the value has no object in the hash.
 						// That row then takes the hidden-object branch.
-						GameObject tempObject = (GameObject)xmlFunctionsReference.gamObjHash[(results[i] as ResultObject).val];
-						if(tempObject==null)
+						GameObject resultObject = (GameObject)xmlFunctionsReference.gamObjHash[(results[i] as ResultObject).val];
+						if(resultObject==null)
 							visFlag=false;
 						else
 						{		
 							// An object without its own renderer counts as visible when its group
 							// is visible or it was added explicitly.
-							if(tempObject.transform.renderer == null)
+							if(resultObject.transform.renderer == null)
 							{
-								int groupVis = 0;
-								groupVis = utilityFunctionsReference.findGroupVisibility(tempObject);
-								if((groupVis==0)&&(visibilityFunctionsReference.addedObjects[tempObject.transform.GetInstanceID()]==null))
+								int groupVis = utilityFunctionsReference.findGroupVisibility(resultObject);
+								if((groupVis==0)&&(visibilityFunctionsReference.addedObjects[resultObject.transform.GetInstanceID()]==null))
 									visFlag=false;
 							}
 							else
 							{
-								visFlag = tempObject.transform.renderer.enabled;
+								visFlag = resultObject.transform.renderer.enabled;
 							}
 						}
 						
 						GUI.Label (new Rect(230,i*searchItemHeight+xAdjust,100,searchItemHeight),(results[i] as ResultObject).system,"SearchText");
-						string tempOrigStr = (results[i] as ResultObject).origStr;
-						Vector2 dimensions = GUI.skin.GetStyle("SearchText").CalcSize(new GUIContent(tempOrigStr));
+						string resultName = (results[i] as ResultObject).origStr;
+						Vector2 dimensions = GUI.skin.GetStyle("SearchText").CalcSize(new GUIContent(resultName));
 						// Names wider than 220 px are wrapped at 220, and their height is measured
 						// for the wrapped text so the button fits it.
-						if(dimensions.x > (220))
+						if(dimensions.x > 220)
 						{
 							dimensions.x = 220;
-							dimensions.y = GUI.skin.GetStyle("SearchText").CalcHeight(new GUIContent(tempOrigStr), 220);
+							dimensions.y = GUI.skin.GetStyle("SearchText").CalcHeight(new GUIContent(resultName), 220);
 						}
 						// Only "Circulatory" rows can be added, selected or zoomed. Every other
 						// system opens the atlas promotion instead.
@@ -169,7 +168,7 @@ public partial class guiMenu {
 						{
 							if (visFlag == false)
 							{
-								if(GUI.Button (new Rect(5,i*searchItemHeight+xAdjust,dimensions.x,dimensions.y), tempOrigStr, "SearchText") || 
+								if(GUI.Button (new Rect(5,i*searchItemHeight+xAdjust,dimensions.x,dimensions.y), resultName, "SearchText") || 
 								(GUI.Button (new Rect(searchResultsRect.width-69 -30,i*searchItemHeight+xAdjust,32,searchItemHeight), "Add", "SearchText")))
 								{
 									visibilityFunctionsReference.showObjectByID((results[i] as ResultObject).val.ToString());
@@ -178,7 +177,7 @@ public partial class guiMenu {
 									addedDisplay = (results[i] as ResultObject).origStr;
 								}
 							}
-							else if( (GUI.Button (new Rect(5,i*searchItemHeight+xAdjust,dimensions.x,dimensions.y), tempOrigStr,"SearchText")) || 
+							else if( (GUI.Button (new Rect(5,i*searchItemHeight+xAdjust,dimensions.x,dimensions.y), resultName,"SearchText")) || 
 								(GUI.Button (new Rect(searchResultsRect.width-81 -30,i*searchItemHeight+xAdjust,42,searchItemHeight), "Select", "SearchText")) )
 							{
 								// Holding shift adds to the current selection instead of replacing
@@ -208,7 +207,7 @@ public partial class guiMenu {
 						else
 						{
 							GUI.skin = vbSkin; 
-							if(GUI.Button(new Rect(5*guiModifier(),i*searchItemHeight+xAdjust,220*guiModifier(),searchItemHeight), tempOrigStr, "resultsText") ||
+							if(GUI.Button(new Rect(5*guiModifier(),i*searchItemHeight+xAdjust,220*guiModifier(),searchItemHeight), resultName, "resultsText") ||
 							(GUI.Button (new Rect(searchResultsRect.width-110*guiModifier(),i*searchItemHeight+xAdjust,110*guiModifier(),searchItemHeight), "Available in 3D Anatomy Atlas", "resultsText")))
 							{
 								atlasAdMessage = true;
@@ -228,7 +227,7 @@ public partial class guiMenu {
 				{
 					// The array holds 27 entries, and its length sets both the button spacing and
 					// the height of the index rect.
-					object[] alphabet = new string[27]{"A","B","C","D","E","F","G","H","I","J","K","L","M","N","O","P","Q","R","S","T","U","V","W","X","Y","Z","0"}; //0 being a catch-all for everything that doesn't start with [A-Z].
+					string[] alphabet = new string[27]{"A","B","C","D","E","F","G","H","I","J","K","L","M","N","O","P","Q","R","S","T","U","V","W","X","Y","Z","0"}; //0 being a catch-all for everything that doesn't start with [A-Z].
 					// Spacing is the list height shared among 27 letters, held between 20 and 25
 					// px.
 					float fontSize = Mathf.Max(Mathf.Min(searchResultsRect.height/27,25),20);
@@ -238,22 +237,22 @@ public partial class guiMenu {
 						if(GUI.Button (new Rect(searchResultsRect.x+searchResultsRect.width+1,alphabetY +(fontSize)*i, 20,20),"  "+alphabet[i], "AlphabetText"))
 						{
 							//Go to first entry in list starting with the letter. 
-							int tempInt2 = 0; //Used to part the search results.
+							int resultIndex = 0; //Used to part the search results.
 							int indexToJumpTo = -1; //This is the best match for the letter pushed from the A-Z index.
-							string tempOrigStr; //Used to hold the search string (original not sanitized for searching)
-							for(tempInt2 = 0;tempInt2<results.length;tempInt2++)
+							string firstLetter; //Used to hold the search string (original not sanitized for searching)
+							for(resultIndex = 0;resultIndex<results.length;resultIndex++)
 							{
 								// Each entry is compared by its first character in lower case. The
 								// search breaks on the first match, so it depends on the results
 								// already being in order.
-								tempOrigStr = ((ResultObject)results[tempInt2]).origStr.Substring(0,1).ToLower();
-								if((alphabet[i] as string) == "0")
+								firstLetter = ((ResultObject)results[resultIndex]).origStr.Substring(0,1).ToLower();
+								if(alphabet[i] == "0")
 								{	//Best match for everything that doesn't start with a letter in [A-Z]
 									// For "0" the match is the first entry whose first character
 									// sorts at or before "0", meaning digits and most punctuation.
-									if((String.Compare(tempOrigStr, (alphabet[i] as string).ToLower()) <= 0))
+									if((String.Compare(firstLetter, alphabet[i].ToLower()) <= 0))
 									{
-										indexToJumpTo = tempInt2;
+										indexToJumpTo = resultIndex;
 										break;
 									}
 								}
@@ -261,9 +260,9 @@ public partial class guiMenu {
 								{	//Best match for everything A-Z
 									// For a letter the match is the first entry at or after it, so
 									// a missing letter jumps to the next letter present.
-									if((String.Compare(tempOrigStr, (alphabet[i] as string).ToLower()) >= 0))
+									if((String.Compare(firstLetter, alphabet[i].ToLower()) >= 0))
 									{
-										indexToJumpTo = tempInt2;
+										indexToJumpTo = resultIndex;
 										break;
 									}
 								}
@@ -274,7 +273,7 @@ public partial class guiMenu {
 							
 							// The jump uses the same row height the rows are drawn with, so the
 							// chosen entry lands at the top of the view.
-							searchScrollPosition.y = (indexToJumpTo)*searchItemHeight;
+							searchScrollPosition.y = indexToJumpTo*searchItemHeight;
 							
 						}
 					}
@@ -327,7 +326,7 @@ public partial class guiMenu {
 				)
 				{
 					searchString = searchString.Replace("\n","");
-					tempString = searchString;
+					lastSearchString = searchString;
 					// Spaces are not counted toward the length, so a query needs at least 3
 					// characters other than spaces.
 					removeSpacesString=searchString.Replace(" ","");
@@ -355,7 +354,7 @@ public partial class guiMenu {
 				showSearchAZIndex = true;
 				showSearchResults = true;
 				stringTooSmall = false;
-				tempString = "";
+				lastSearchString = "";
 			}
 			
 			

@@ -15,15 +15,15 @@ public partial class guiMenu : MonoBehaviour {
 		float bWidth = 0;
 		float bHeight = 0;
 		
-		string regObject = string.Empty;
-		string headerObject = string.Empty;
+		string textStyle = string.Empty;
+		string headerStyle = string.Empty;
 		Rect popupCloseButton;
 		
 		GUI.skin = popupsSkin;
 		
 		bWidth = Screen.width;
-		regObject = "definitionLandTextLong";
-		headerObject = "definitionLandHeaderLong";
+		textStyle = "definitionLandTextLong";
+		headerStyle = "definitionLandHeaderLong";
 		popupCloseButton = new Rect(968 * guiModifier(), 0, 45 * guiModifier(), 30 * guiModifier());
 					
 		if(selectionFunctionsReference.lastSelectedObject != null)
@@ -45,7 +45,7 @@ public partial class guiMenu : MonoBehaviour {
 			// text rather than throwing.
 			if(systemLoadingBarReference.definitionsHash[objectID] != null)
 			{
-				definition = (string)(systemLoadingBarReference.definitionsHash[objectID]);
+				definition = (string)systemLoadingBarReference.definitionsHash[objectID];
 			}
 			else
 			{
@@ -54,11 +54,11 @@ public partial class guiMenu : MonoBehaviour {
 			
 			// The panel height is the wrapped text height plus bottomBarHeight, and the rect is
 			// placed so that it ends just above the bottom bar.
-			bHeight = GUI.skin.GetStyle(regObject).CalcHeight(new GUIContent(definition), bWidth) + bottomBarHeight;
-			definitionRect = new Rect(0 + 0, Screen.height - bottomBarHeight - bHeight, bWidth, bHeight);
+			bHeight = GUI.skin.GetStyle(textStyle).CalcHeight(new GUIContent(definition), bWidth) + bottomBarHeight;
+			definitionRect = new Rect(0, Screen.height - bottomBarHeight - bHeight, bWidth, bHeight);
 					
-			GUILayout.Box(objectName, headerObject, GUILayout.Width(bWidth));
-			GUILayout.Box(definition, regObject, GUILayout.Width(bWidth));
+			GUILayout.Box(objectName, headerStyle, GUILayout.Width(bWidth));
+			GUILayout.Box(definition, textStyle, GUILayout.Width(bWidth));
 			
 			if(GUI.Button(popupCloseButton, string.Empty, "noBG")){
 				Debug.Log("close definition!");
@@ -69,11 +69,11 @@ public partial class guiMenu : MonoBehaviour {
 		{
 			// With nothing selected, definition is still empty here, so the height comes from
 			// bottomBarHeight alone.
-			bHeight = GUI.skin.GetStyle(regObject).CalcHeight(new GUIContent(definition), bWidth) + bottomBarHeight;
-			definitionRect = new Rect(0 + 0, Screen.height - bottomBarHeight - bHeight, bWidth, bHeight);
+			bHeight = GUI.skin.GetStyle(textStyle).CalcHeight(new GUIContent(definition), bWidth) + bottomBarHeight;
+			definitionRect = new Rect(0, Screen.height - bottomBarHeight - bHeight, bWidth, bHeight);
 			
-			GUILayout.Box("No structure selected.", headerObject, GUILayout.Width(bWidth));
-			GUILayout.Box("Select a structure to view its definition.", regObject, GUILayout.Width(bWidth));
+			GUILayout.Box("No structure selected.", headerStyle, GUILayout.Width(bWidth));
+			GUILayout.Box("Select a structure to view its definition.", textStyle, GUILayout.Width(bWidth));
 			
 			if(GUI.Button(popupCloseButton, string.Empty, "noBG")){
 				Debug.Log("close definition!");
@@ -95,8 +95,7 @@ public partial class guiMenu : MonoBehaviour {
 	/// </summary>
 	public virtual bool touchingSearchResults()
 	{
-		Vector3 mousePos;
-		mousePos = new Vector3();
+		Vector3 mousePos = new Vector3();
 		
 		if(Input.touchCount == 1)
 		{
@@ -142,8 +141,7 @@ public partial class guiMenu : MonoBehaviour {
 	
 	public virtual bool touchingHelp()
 	{
-		Vector3 mousePos;
-		mousePos = new Vector3();
+		Vector3 mousePos = new Vector3();
 		
 		if(Input.touchCount >= 1)
 		{
@@ -170,8 +168,7 @@ public partial class guiMenu : MonoBehaviour {
 		//Touch info
 		if(Input.touchCount >= 1 || Input.GetMouseButton(0))
 		{
-			Vector3 mousePos;
-			mousePos = new Vector3();
+			Vector3 mousePos = new Vector3();
 		
 			// With two or more fingers the mouse position is used, not a touch, so multi-touch
 			// gestures are tested at Input.mousePosition.

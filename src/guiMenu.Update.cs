@@ -7,7 +7,6 @@ public partial class guiMenu : MonoBehaviour {
     // Update is called once per frame
     public virtual void Update()
 	{
-        bool trueValue = true;
         // A search touch counts as ongoing only while the left button is held.
         if(Input.GetMouseButton(0) == false)
         {
@@ -64,7 +63,7 @@ public partial class guiMenu : MonoBehaviour {
 		if (GameObject.Find("AutoCamera") != null)
 			if (GameObject.Find("AutoCamera").camera.backgroundColor != mainScriptReference.mainCamera.camera.backgroundColor)
 				GameObject.Find("AutoCamera").camera.backgroundColor = mainScriptReference.mainCamera.camera.backgroundColor;
-		if (timelineManagerFunctionsReference.initialized == trueValue)
+		if (timelineManagerFunctionsReference.initialized)
 		{
             ewPlayPauseBool = timelineManagerFunctionsReference.timelinePlay;
             if (loadContent < 22)
@@ -92,9 +91,9 @@ public partial class guiMenu : MonoBehaviour {
                 else
                     hideShowLabel = "Hide";
             }
-			popupRect = new Rect((float)((Screen.width - popupWidth) / 2), (float)((Screen.height - popupHeight) / 2), (float) popupWidth, (float) popupHeight);
+			popupRect = new Rect((Screen.width - popupWidth) / 2, (Screen.height - popupHeight) / 2, popupWidth, popupHeight);
 			referenceManager.telestrater().updateOffLimitZone("drawBubble", drawRect);
-			referenceManager.telestrater().updateOffLimitZone("bottomBar", new Rect(0, Screen.height - bottomBarHeight, Screen.width, (float) bottomBarHeight));
+			referenceManager.telestrater().updateOffLimitZone("bottomBar", new Rect(0, Screen.height - bottomBarHeight, Screen.width, bottomBarHeight));
 			if (drawFlag)
 			{
 				// Input.mousePosition.y counts from the bottom and drawRect is in GUI space, so y
@@ -103,7 +102,7 @@ public partial class guiMenu : MonoBehaviour {
 				if (Input.mousePosition.x >= drawRect.x && Input.mousePosition.x <= drawRect.x + drawRect.width
 				    && Mathf.Abs(Screen.height - Input.mousePosition.y) >= drawRect.y && Mathf.Abs(Screen.height - Input.mousePosition.y) <= drawRect.y + drawRect.height - 49)
 				{
-					if (referenceManager.telestrater().showCustomCursor == trueValue)
+					if (referenceManager.telestrater().showCustomCursor)
 					{
 						referenceManager.telestrater().showCustomCursor = false;
 						Screen.showCursor = true;
@@ -111,7 +110,7 @@ public partial class guiMenu : MonoBehaviour {
 				}
 				else if (Input.mousePosition.y <= 59 && Input.mousePosition.y >= 0)
 				{
-					if (referenceManager.telestrater().showCustomCursor == trueValue)
+					if (referenceManager.telestrater().showCustomCursor)
 					{
 						referenceManager.telestrater().showCustomCursor = false;
 						Screen.showCursor = true;
@@ -149,7 +148,7 @@ public partial class guiMenu : MonoBehaviour {
 						Application.CaptureScreenshot(screenshotFolder + "/Screen Shot " + timestamp + ".png");
 						// The macOS path is kept so the notice can show where the file went. Other
 						// platforms show a fixed desktop text instead.
-						llamaTest = screenshotFolder + "/Screen Shot " + timestamp + ".png";
+						savedScreenshotPath = screenshotFolder + "/Screen Shot " + timestamp + ".png";
 					}
 					else
 						Application.CaptureScreenshot(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "/Screen Shot " + timestamp + ".png");
@@ -270,15 +269,15 @@ public partial class guiMenu : MonoBehaviour {
                 int messageHeight = 0;
                 if (Application.platform != RuntimePlatform.OSXEditor && Application.platform != RuntimePlatform.OSXPlayer)
                 {
-                    messageHeight = (int)((float)GUI.skin.GetStyle("AddedObject").CalcHeight(new GUIContent("Screenshot Saved to Desktop."), (float) 400) + 14);
+                    messageHeight = (int)(GUI.skin.GetStyle("AddedObject").CalcHeight(new GUIContent("Screenshot Saved to Desktop."), 400) + 14);
                     GUI.Box(new Rect(Screen.width - 400, Screen.height - (bottomBarHeight + messageHeight), 400,
                                       messageHeight), "Screenshot Saved to Desktop.", "AddedObject");
                 }
                 else
                 {
-                    messageHeight = (int)((float)GUI.skin.GetStyle("AddedObject").CalcHeight(new GUIContent(llamaTest), (float) 400) + 14);
+                    messageHeight = (int)(GUI.skin.GetStyle("AddedObject").CalcHeight(new GUIContent(savedScreenshotPath), 400) + 14);
                     GUI.Box(new Rect(Screen.width - 400, Screen.height - (bottomBarHeight + messageHeight), 400,
-                                      messageHeight), llamaTest, "AddedObject");
+                                      messageHeight), savedScreenshotPath, "AddedObject");
                 }
             }
             else
@@ -296,7 +295,6 @@ public partial class guiMenu : MonoBehaviour {
 	{
         GUI.skin = popupsSkin;
 		int arrowX;
-        arrowX = default(int);
 		// The bottom bar is treated as eight slots of at least 50 pixels. The arrow sits under the
 		// fourth slot: with a slot width of 128, arrowX = 512 - 86 = 426.
 		float slotWidth = Screen.width / 8;
@@ -321,13 +319,9 @@ public partial class guiMenu : MonoBehaviour {
 	{
         GUI.skin = popupsSkin;
 	    int popupW;
-        popupW = default(int);
         int popupH;
-        popupH = default(int);
         int popupX;
-        popupX = default(int);
         int popupY;
-        popupY = default(int);
         // Content 21 is the last scene, which gets a narrower popup with no next button.
         bool isLastScene = PlayerPrefs.GetInt("_load_content") == 21;
 		if (isLastScene == false)
@@ -344,7 +338,7 @@ public partial class guiMenu : MonoBehaviour {
 			popupX = (Screen.width - popupW) / 2;
             popupY = (Screen.height - popupH) / 2;
 		}
-		GUI.BeginGroup(new Rect((float)popupX, (float)popupY, (float)popupW, (float)popupH));
+		GUI.BeginGroup(new Rect(popupX, popupY, popupW, popupH));
 		GUI.Label(new Rect(0, 0, popupW, popupH), string.Empty, isLastScene == false ? "ShowEndPopup" : "ShowEndPopup2");
         GUI.skin = vbSkin;
 		// In the last-scene popup, the x positions of the first and third buttons are not scaled

@@ -3,7 +3,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
   private bool testLandscape;
   private bool testDesktop;
   private bool screenshotMode;
-  private string llamaTest;
+  private string savedScreenshotPath;
   private UnityEngine.WWW www;
   public UnityEngine.Rect placementRect;
   public UnityEngine.Rect insidePlacementRect;
@@ -113,7 +113,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
   private UnityEngine.Rect searchResultsRect;
   private float searchResultsHeight;
   private int searchResultsWidth;
-  private string tempString;
+  private string lastSearchString;
   private string removeSpacesString;
   private bool kbWasOpened;
   private string searchingIndicator;
@@ -191,7 +191,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
   private float spinTimer;
 
   public guiMenu() {
-    this.llamaTest = string.Empty;
+    this.savedScreenshotPath = string.Empty;
     this.currentMovieName = string.Empty;
     this.bottomBarHeight = 59;
     this.topBarHeight = 50;
@@ -409,7 +409,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
   /// </summary>
   public virtual void Start() {
     this.searchString = string.Empty;
-    this.tempString = this.searchString;
+    this.lastSearchString = this.searchString;
     this.kbWasOpened = false;
     this.toggleHeader(false);
     this.goToHomeScreen();
