@@ -36,7 +36,6 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator shootViews () {
-		bool p = true;
 		string imagePath = string.Empty;
 		string imageName = string.Empty;
 		List<quickviewsObject> views = null;
@@ -77,8 +76,8 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 					// Allows time for initTimeline to start the camera move. After that, animating
 					// is polled once a second until it clears.
 					yield return new WaitForSeconds(2);
-					if(cameraFunctionsReference.animating == p) {
-						while(cameraFunctionsReference.animating == p) { yield return new WaitForSeconds(1); }
+					if(cameraFunctionsReference.animating) {
+						while(cameraFunctionsReference.animating) { yield return new WaitForSeconds(1); }
 					}
 					yield return new WaitForEndOfFrame();
 										
@@ -120,8 +119,8 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 					if(i < 10) imagePath = imageName + setName + "_thumb_0" + i + ".png";
 						else imagePath = imageName + setName + "_thumb_" + i + ".png";
 					yield return new WaitForSeconds(2);
-					if(cameraFunctionsReference.animating == p) {
-						while(cameraFunctionsReference.animating == p) { yield return new WaitForSeconds(1); }
+					if(cameraFunctionsReference.animating) {
+						while(cameraFunctionsReference.animating) { yield return new WaitForSeconds(1); }
 					}
 					yield return new WaitForEndOfFrame();
 					
@@ -252,9 +251,7 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 	
 	public virtual void  Update () {
 
-		bool p = true;
-		
-	    if(isEnabled == p) {
+	    if(isEnabled) {
 	    	
 	    }
 	}

@@ -54,9 +54,8 @@ public class LoadingFunctions : MonoBehaviour
 		timelineManagerFunctionsReference = ((TimelineManagerFunctions)GetComponent("TimelineManagerFunctions"));
 		cannedAnimationFunctionsReference = ((CannedAnimationFunctions)GetComponent("CannedAnimationFunctions"));
 		searchFunctionsReference = ((SearchFunctions)GetComponent("SearchFunctions"));
-		GameObject go = null;
-		go = GameObject.Find("systemLoadBarFill");
-		systemLoadingBarReference = ((systemLoadingBar)go.GetComponent("systemLoadingBar"));
+		GameObject loadBarFill = GameObject.Find("systemLoadBarFill");
+		systemLoadingBarReference = ((systemLoadingBar)loadBarFill.GetComponent("systemLoadingBar"));
 		sceneA = GameObject.Find("Anatomy");
 	}
 
@@ -89,8 +88,7 @@ public class LoadingFunctions : MonoBehaviour
 	/// </summary>
 	public virtual void  addException(string objName)
 	{
-		GameObject go = null;
-		go = GameObject.Find(objName);
+		GameObject go = GameObject.Find(objName);
 		if (go != null)
 		{
 			mainScriptReference.exceptionObjects.Add(go);
@@ -226,19 +224,19 @@ public class LoadingFunctions : MonoBehaviour
 			{
 				circulatorySystem = GameObject.Find("Circulatory (Cardiovascular) System#dummy~000001").transform;
 			}
-			GameObject lrespiratoryDigestive = GameObject.Find("Oropharynx* (see also: respiratory system)#~001255");
-			GameObject ll = GameObject.Find("Laryngopharynx* (see also: respiratory system)#~001250");
-			GameObject lrd = GameObject.Find("Oropharynx* (see also: digestive system)#~001376");
-			GameObject lld = GameObject.Find("Laryngopharynx* (see also: digestive system)#~001377");
+			GameObject oropharynxRespiratory = GameObject.Find("Oropharynx* (see also: respiratory system)#~001255");
+			GameObject laryngopharynxRespiratory = GameObject.Find("Laryngopharynx* (see also: respiratory system)#~001250");
+			GameObject oropharynxDigestive = GameObject.Find("Oropharynx* (see also: digestive system)#~001376");
+			GameObject laryngopharynxDigestive = GameObject.Find("Laryngopharynx* (see also: digestive system)#~001377");
 			// Links each respiratory pharynx part with its digestive twin in both directions,
 			// keyed by transform instance ID. Only the first object is null-checked, so all four
 			// must be present together.
-			if (lrespiratoryDigestive != null)
+			if (oropharynxRespiratory != null)
 			{
-				mainScriptReference.duplicateObjects[lrd.transform.GetInstanceID()] = lrespiratoryDigestive;
-				mainScriptReference.duplicateObjects[lld.transform.GetInstanceID()] = ll;
-				mainScriptReference.duplicateObjects[lrespiratoryDigestive.transform.GetInstanceID()] = lrd;
-				mainScriptReference.duplicateObjects[ll.transform.GetInstanceID()] = lld;
+				mainScriptReference.duplicateObjects[oropharynxDigestive.transform.GetInstanceID()] = oropharynxRespiratory;
+				mainScriptReference.duplicateObjects[laryngopharynxDigestive.transform.GetInstanceID()] = laryngopharynxRespiratory;
+				mainScriptReference.duplicateObjects[oropharynxRespiratory.transform.GetInstanceID()] = oropharynxDigestive;
+				mainScriptReference.duplicateObjects[laryngopharynxRespiratory.transform.GetInstanceID()] = laryngopharynxDigestive;
 			}
 			// The "component" object must exist, and it is parented under Anatomy before xmlGen so
 			// that xmlGen's walk of sceneA includes it.
@@ -336,8 +334,7 @@ public class LoadingFunctions : MonoBehaviour
 			}
 			else
 			{
-				GameObject animationTarget = null;
-				animationTarget = GameObject.Find("component/animation");
+				GameObject animationTarget = GameObject.Find("component/animation");
 				if (animationTarget != null)
 				{
 					if (animationTarget.animation != null)
@@ -354,8 +351,7 @@ public class LoadingFunctions : MonoBehaviour
 					}
 				}
 			}
-			GameObject cameraRail = null;
-			cameraRail = GameObject.Find("component/cameraRail");
+			GameObject cameraRail = GameObject.Find("component/cameraRail");
 			if ((cameraRail != null) && (cameraRail.animation) != null)
 			{
 				cannedAnimationFunctionsReference.cameraAnimation = cameraRail.animation;
@@ -369,7 +365,7 @@ public class LoadingFunctions : MonoBehaviour
 				cannedAnimationFunctionsReference.gotoAndStop("0.0");
 			}
 			// In movie mode the length is forced to 1, overriding any clip length read above.
-			if (timelineManagerFunctionsReference.movieModeOn == true)
+			if (timelineManagerFunctionsReference.movieModeOn)
 			{
 				cannedAnimationFunctionsReference.myAnimationLength = 1;
 			}
@@ -521,18 +517,18 @@ public class LoadingFunctions : MonoBehaviour
 			Destroy(GameObject.Find("GUI Camera"));
 			// Each component on Body is looked up separately, so Body must still exist here. It is
 			// destroyed only after the following frame.
-			Destroy(((CameraFunctions)(GameObject.Find("Body").GetComponent("CameraFunctions"))));
-			Destroy(((CannedAnimationFunctions)(GameObject.Find("Body").GetComponent("CannedAnimationFunctions"))));
-			Destroy(((GUIFunctions)(GameObject.Find("Body").GetComponent("GUIFunctions"))));
-			Destroy(((KeyboardMouseFunctions)(GameObject.Find("Body").GetComponent("KeyboardMouseFunctions"))));
-			Destroy(((LabelFunctions)(GameObject.Find("Body").GetComponent("LabelFunctions"))));
-			Destroy(((Main_VB)(GameObject.Find("Body").GetComponent("Main_VB"))));
-			Destroy(((MovieImageAssetFunctions)(GameObject.Find("Body").GetComponent("MovieImageAssetFunctions"))));
-			Destroy(((SelectionFunctions)(GameObject.Find("Body").GetComponent("SelectionFunctions"))));
-			Destroy(((TimelineManagerFunctions)(GameObject.Find("Body").GetComponent("TimelineManagerFunctions"))));
-			Destroy(((UtilityFunctions)(GameObject.Find("Body").GetComponent("UtilityFunctions"))));
-			Destroy(((VisibilityFunctions)(GameObject.Find("Body").GetComponent("VisibilityFunctions"))));
-			Destroy(((XMLFunctions)(GameObject.Find("Body").GetComponent("XMLFunctions"))));
+			Destroy(GameObject.Find("Body").GetComponent("CameraFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("CannedAnimationFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("GUIFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("KeyboardMouseFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("LabelFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("Main_VB"));
+			Destroy(GameObject.Find("Body").GetComponent("MovieImageAssetFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("SelectionFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("TimelineManagerFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("UtilityFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("VisibilityFunctions"));
+			Destroy(GameObject.Find("Body").GetComponent("XMLFunctions"));
 			// Destroy takes effect at the end of the frame. This wait lets the component removals
 			// finish before Body itself goes.
 			yield return null;

@@ -116,7 +116,7 @@ public class QuizManager : MonoBehaviour {
 	/// list.
 	/// </summary>
 	public virtual void  randomizeQuestionOrder( Quiz quiz) {
-		System.Collections.Generic.List<QuizQuestion> tempq = new System.Collections.Generic.List<QuizQuestion>();
+		System.Collections.Generic.List<QuizQuestion> shuffledQuestions = new System.Collections.Generic.List<QuizQuestion>();
 		// remainingq is the quiz's own list, so it is emptied in place before being replaced by
 		// the shuffled copy.
 		System.Collections.Generic.List<QuizQuestion> remainingq = quiz.questions;
@@ -126,10 +126,10 @@ public class QuizManager : MonoBehaviour {
 			// Random.value can return 1.0, so the index is kept below Count.
 			randomIndex = Mathf.Min((int) (UnityEngine.Random.value * remainingq.Count), remainingq.Count - 1);
 			randomQ = remainingq[randomIndex];
-			tempq.Add(randomQ);
+			shuffledQuestions.Add(randomQ);
 			remainingq.RemoveAt(randomIndex);
 		}
-		quiz.questions = tempq;
+		quiz.questions = shuffledQuestions;
 	}
 	/// <summary>
 	/// Questions are reshuffled on every start, and quick views are switched off with their
@@ -171,7 +171,6 @@ public class QuizManager : MonoBehaviour {
 	/// no selection or no "~" the empty name is compared.
 	/// </summary>
 	public virtual void  gradeCurrentQuestion() {
-		var grade = true;
 		UnityScript.Lang.Array selection = refMan.selectionFunctions().selectedObjects;
 		GameObject selectedObject = null;
 		var selName = String.Empty;
@@ -186,7 +185,7 @@ public class QuizManager : MonoBehaviour {
 			if(getCurrentQuestion().answers[i] == selName) answerIsCorrect = true;
 		}
 		// A correct answer does not change remainingTries; a wrong one spends one try.
-		if(answerIsCorrect == grade) {
+		if(answerIsCorrect) {
 			giveFeedback(true);
 			correctQuestions++;
 		} else {
@@ -255,7 +254,6 @@ public class QuizManager : MonoBehaviour {
 		}
 	}
 	public virtual void  displayQuiz() {
-		var proceed = true;
 		// The panel is 170 scaled units tall and pinned to the bottom edge of the screen,
 		// recomputed each frame to follow screen size.
 		quizRect = new Rect(0, Screen.height - 170 * refMan.guiMenu().guiModifier(),Screen.width, 170 * refMan.guiMenu().guiModifier());
@@ -276,7 +274,7 @@ public class QuizManager : MonoBehaviour {
 				if(GUI.Button(new Rect((quizRect.width - 110 * refMan.guiMenu().guiModifier())/2,130*refMan.guiMenu().guiModifier(),110 * refMan.guiMenu().guiModifier(),30 * refMan.guiMenu().guiModifier()) ,"Next","QuizButton")) advanceQuestion();
 			} else {
 				if(remainingTries > 0) {
-					if(sawAnswer != proceed) {
+					if(!sawAnswer) {
 						if(GUI.Button(new Rect((quizRect.width - 110 * refMan.guiMenu().guiModifier())/2-(60 * refMan.guiMenu().guiModifier()),65*refMan.guiMenu().guiModifier(),110 * refMan.guiMenu().guiModifier() ,30 * refMan.guiMenu().guiModifier()),"Highlight","QuizButton")) {
 							// Highlighting the answer uses up all tries, so Try Again is no longer
 							// offered.
@@ -292,7 +290,7 @@ public class QuizManager : MonoBehaviour {
 					// not overlap them.
 					boxYOffset = 103 * refMan.guiMenu().guiModifier();
 				} else {
-					if(sawAnswer != proceed) {
+					if(!sawAnswer) {
 						if(GUI.Button(new Rect((quizRect.width - 110 * refMan.guiMenu().guiModifier())/2,65*refMan.guiMenu().guiModifier(),110 * refMan.guiMenu().guiModifier() ,30 * refMan.guiMenu().guiModifier()),"Highlight","QuizButton")) {
 							remainingTries = 0;
 							selectCorrectAnswer(); 
@@ -301,7 +299,7 @@ public class QuizManager : MonoBehaviour {
 						boxYOffset = 103 * refMan.guiMenu().guiModifier();
 					}
 				}
-				if(sawAnswer != proceed) GUI.Box (new Rect((quizRect.width - 150*refMan.guiMenu().guiModifier())/2,boxYOffset,150 * refMan.guiMenu().guiModifier(),35 * refMan.guiMenu().guiModifier()),"That is incorrect." , "QuizText");
+				if(!sawAnswer) GUI.Box (new Rect((quizRect.width - 150*refMan.guiMenu().guiModifier())/2,boxYOffset,150 * refMan.guiMenu().guiModifier(),35 * refMan.guiMenu().guiModifier()),"That is incorrect." , "QuizText");
 				if(GUI.Button(new Rect((quizRect.width - 110 * refMan.guiMenu().guiModifier())/2,130*refMan.guiMenu().guiModifier(),110 * refMan.guiMenu().guiModifier(),30 * refMan.guiMenu().guiModifier()) ,"Next","QuizButton")) advanceQuestion();
 			}
 		} else {
@@ -314,12 +312,12 @@ public class QuizManager : MonoBehaviour {
 		var markerWidth = 0;
 		var markerMarginV = 0;
 		var markerMarginTop = 0;
-		var tempStr = String.Empty;
-		var i = 0;
+		var thumbPath = String.Empty;
+		var band = 0;
 		rowCount = 8;
 		// Thumbnail spacing shrinks with the smaller of width and 4:3-scaled height, capped at 48;
 		// at 1024x768 this gives (1024 - 576) / 9 = 49, so 48.
-		markerWidth = (int) Mathf.Min(48, (Mathf.Min(Screen.width, 1024f * Screen.height / 768f) - (576)) / 9f);
+		markerWidth = (int) Mathf.Min(48, (Mathf.Min(Screen.width, 1024f * Screen.height / 768f) - 576) / 9f);
 		// Vertical margin is capped at 20; at 768 high this is (768 - (459 + 229)) / 4 = 20.
 		markerMarginV = (int) Mathf.Min(20,(Mathf.Min(Screen.height, 768f * Screen.width / 1024f) - (459 + (229 * Screen.height / 768f)))/4);
 		markerMarginTop = (int) (35 * refMan.guiMenu().scaleMod);
@@ -347,7 +345,7 @@ public class QuizManager : MonoBehaviour {
 			qvEnd = quizviews.Count;
 		}
 		int qCount = qvStart;
-		i=0;
+		band=0;
 		// qvEnd is where the page ends: 36 on page one, else the full count.
 		for (var j = qvStart; j < qvEnd; j++) {
 			if(j == qvStart) {
@@ -373,26 +371,25 @@ public class QuizManager : MonoBehaviour {
 			else resPath = "quickviews_hd/Quiz_thumb_";
 			// Thumbnail names are zero-padded to two digits and one-based, so quiz index 4 loads
 			// "Quiz_thumb_05" and index 11 loads "Quiz_thumb_12".
-			if(j >= 9) tempStr=(resPath + (j + 1));
-			else tempStr = (resPath + "0" + (j + 1));
-			Texture2D levelImg = null;
-			levelImg = (Resources.Load(tempStr) as Texture2D);
+			if(j >= 9) thumbPath = resPath + (j + 1);
+			else thumbPath = resPath + "0" + (j + 1);
+			Texture2D levelImg = Resources.Load(thumbPath) as Texture2D;
 			
-			if(GUILayout.Button(new GUIContent(quizviews[j].shortName.ToString() , levelImg),"quickviewsThumb", GUILayout.Width(72 * refMan.guiMenu().guiModifier()),GUILayout.Height (100 * refMan.guiMenu().guiModifier()))) 
+			if(GUILayout.Button(new GUIContent(quizviews[j].shortName, levelImg),"quickviewsThumb", GUILayout.Width(72 * refMan.guiMenu().guiModifier()),GUILayout.Height (100 * refMan.guiMenu().guiModifier()))) 
 			{
 				startQuiz(quizviews[j]);
 				refMan.guiMenu().destroyBgImages();
 			}
 			// The row is closed here only outside the middle band; in the band switches the row is
 			// closed explicitly below instead.
-			if (i != 1 && (qCount % rowCount == rowCount - 1 || j == quizviews.Count - 1)) 	GUILayout.EndHorizontal();
+			if (band != 1 && (qCount % rowCount == rowCount - 1 || j == quizviews.Count - 1)) 	GUILayout.EndHorizontal();
 			qCount++;
 			// Row widths change after the first ten thumbnails (rows of 9 from there) and again
-			// after nine more (back to rows of 8); i tracks which of the three bands is being laid
+			// after nine more (back to rows of 8); band tracks which of the three bands is being laid
 			// out.
-			if(i == 0) { // change row count for UIPad2
+			if(band == 0) { // change row count for UIPad2
 				if(qCount == 10) {
-					i = 1;
+					band = 1;
 					qCount = 0;
 					rowCount = 9;
 					markerWidth = (int) (markerWidth - 12 * refMan.guiMenu().scaleMod);
@@ -401,8 +398,8 @@ public class QuizManager : MonoBehaviour {
 					GUILayout.Space (25);
 					GUILayout.EndVertical();
 				}
-			} else if(i == 1 && qCount == 9) {
-				i = 2;
+			} else if(band == 1 && qCount == 9) {
+				band = 2;
 				qCount = 0;
 				rowCount = 8;
 				markerWidth = (int) (markerWidth + 12 * refMan.guiMenu().scaleMod);

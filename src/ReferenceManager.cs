@@ -63,10 +63,10 @@ public class ReferenceManager : MonoBehaviour {
 	/// component leaves the reference null, and callers get that null.
 	/// </summary>
 	public virtual void  Awake() {
-		GameObject obj = GameObject.Find("Telestrater");
+		GameObject telestraterObject = GameObject.Find("Telestrater");
 		TelestraterManager curTelestraterManager;
-		if (obj != null) {
-			curTelestraterManager = obj.GetComponent(typeof(TelestraterManager)) as TelestraterManager;
+		if (telestraterObject != null) {
+			curTelestraterManager = telestraterObject.GetComponent(typeof(TelestraterManager)) as TelestraterManager;
 			if (curTelestraterManager != null) telestraterManagerReference = curTelestraterManager;
 			else telestraterManagerReference = null;
 		} else telestraterManagerReference = null;
@@ -79,81 +79,81 @@ public class ReferenceManager : MonoBehaviour {
 		} else quizManagerReference = null;
 		
 		// All of these components are expected on the one "Body" object.
-		GameObject obj2 = GameObject.Find("Body");
+		GameObject body = GameObject.Find("Body");
 		XMLFunctions curXMLFunctions;
-		if (obj2 != null) {
-			curXMLFunctions = obj2.GetComponent(typeof(XMLFunctions)) as XMLFunctions;
+		if (body != null) {
+			curXMLFunctions = body.GetComponent(typeof(XMLFunctions)) as XMLFunctions;
 			if (curXMLFunctions != null) xmlFunctionsReference = curXMLFunctions;
 			else xmlFunctionsReference = null;
 		} else xmlFunctionsReference = null;
 		
 		VisibilityFunctions curVisibilityFunctions;
-		if (obj2 != null) {
-			curVisibilityFunctions = obj2.GetComponent(typeof(VisibilityFunctions)) as VisibilityFunctions;
+		if (body != null) {
+			curVisibilityFunctions = body.GetComponent(typeof(VisibilityFunctions)) as VisibilityFunctions;
 			if (curVisibilityFunctions != null) visibilityFunctionsReference = curVisibilityFunctions;
 			else visibilityFunctionsReference = null;
 		} else visibilityFunctionsReference = null;
 		
 		Main_VB curMainScriptReference;
-		if (obj2 != null) {
-			curMainScriptReference = obj2.GetComponent(typeof(Main_VB)) as Main_VB;
+		if (body != null) {
+			curMainScriptReference = body.GetComponent(typeof(Main_VB)) as Main_VB;
 			if (curMainScriptReference != null) mainScriptReference = curMainScriptReference;
 			else mainScriptReference = null;
 		} else mainScriptReference = null;
 		
 		SelectionFunctions curSelectionFunctions;
-		if (obj2 != null) {
-			curSelectionFunctions = obj2.GetComponent(typeof(SelectionFunctions)) as SelectionFunctions;
+		if (body != null) {
+			curSelectionFunctions = body.GetComponent(typeof(SelectionFunctions)) as SelectionFunctions;
 			if (curSelectionFunctions != null) selectionFunctionsReference = curSelectionFunctions;
 			else selectionFunctionsReference = null;
 		} else selectionFunctionsReference = null;
 		
 		guiMenu curGuiMenu;
-		if (obj2 != null) {
-			curGuiMenu = obj2.GetComponent(typeof(guiMenu)) as guiMenu;
+		if (body != null) {
+			curGuiMenu = body.GetComponent(typeof(guiMenu)) as guiMenu;
 			if (curGuiMenu != null) guiMenuReference = curGuiMenu;
 			else guiMenuReference = null;
 		} else guiMenuReference = null;
 		
 		GUIFunctions curGuiFunctions;
-		if (obj2 != null) {
-			curGuiFunctions = obj2.GetComponent(typeof(GUIFunctions)) as GUIFunctions;
+		if (body != null) {
+			curGuiFunctions = body.GetComponent(typeof(GUIFunctions)) as GUIFunctions;
 			if (curGuiFunctions != null) guiFunctionsReference = curGuiFunctions;
 			else guiFunctionsReference = null;
 		} else guiFunctionsReference = null;
 		
 		CameraFunctions curCameraFunctions;
-		if (obj2 != null) {
-			curCameraFunctions = obj2.GetComponent(typeof(CameraFunctions)) as CameraFunctions;
+		if (body != null) {
+			curCameraFunctions = body.GetComponent(typeof(CameraFunctions)) as CameraFunctions;
 			if (curCameraFunctions != null) cameraFunctionsReference = curCameraFunctions;
 			else cameraFunctionsReference = null;
 		} else cameraFunctionsReference = null;
 		
 		TimelineManagerFunctions curTimelineManager;
-		if (obj2 != null) {
-			curTimelineManager = obj2.GetComponent(typeof(TimelineManagerFunctions)) as TimelineManagerFunctions;
+		if (body != null) {
+			curTimelineManager = body.GetComponent(typeof(TimelineManagerFunctions)) as TimelineManagerFunctions;
 			if (curTimelineManager != null) timelineManagerFunctionsReference = curTimelineManager;
 			else timelineManagerFunctionsReference = null;
 		} else timelineManagerFunctionsReference = null;
 		
 		UtilityFunctions curUtilityFunctions;
-		if (obj2 != null) {
-			curUtilityFunctions = obj2.GetComponent(typeof(UtilityFunctions)) as UtilityFunctions;
+		if (body != null) {
+			curUtilityFunctions = body.GetComponent(typeof(UtilityFunctions)) as UtilityFunctions;
 			if (curUtilityFunctions != null) utilityFunctionsReference = curUtilityFunctions;
 			else utilityFunctionsReference = null;
 		} else utilityFunctionsReference = null;
 		SearchFunctions curSearchFunctions;
-		if (obj2 != null) {
-			curSearchFunctions = obj2.GetComponent(typeof(SearchFunctions)) as SearchFunctions;
+		if (body != null) {
+			curSearchFunctions = body.GetComponent(typeof(SearchFunctions)) as SearchFunctions;
 			if (curSearchFunctions != null) searchFunctionsReference = curSearchFunctions;
 			else searchFunctionsReference = null;
 		} else searchFunctionsReference = null;
 		
 		// The inspection camera script is looked up on the object named "Main Camera".
-		GameObject obj3 = GameObject.Find("Main Camera");
+		GameObject mainCamera = GameObject.Find("Main Camera");
 		
-		if (obj3 != null) {
-			ObjectInspectionCamera curObjectInspection = obj3.GetComponent(typeof(ObjectInspectionCamera)) as ObjectInspectionCamera;
+		if (mainCamera != null) {
+			ObjectInspectionCamera curObjectInspection = mainCamera.GetComponent(typeof(ObjectInspectionCamera)) as ObjectInspectionCamera;
 			if (curObjectInspection != null) objectInspectionScript = curObjectInspection;
 			else objectInspectionScript = null;
 		} else objectInspectionScript = null;

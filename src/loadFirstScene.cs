@@ -41,12 +41,9 @@ public class loadFirstScene : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		bool boo;
-		boo = true;
-		
 		// Level 1 loads only after the page has signalled readiness through
 		// startPresentation("jsReady") and the level data has streamed in.
-		if(jsStart == boo && Application.CanStreamedLevelBeLoaded(1))
+		if(jsStart && Application.CanStreamedLevelBeLoaded(1))
 		{
 			Application.LoadLevel(1);
 			enabled = false;

@@ -41,12 +41,10 @@ public class mobileControlFunctions : MonoBehaviour {
 	
 	public virtual void Awake()
 	{
-		GameObject Cameras = null;
-		
 		// Grab the script reference once, to save recalling it in later frames.
-		Cameras = GameObject.Find("Main Camera");
+		GameObject mainCamera = GameObject.Find("Main Camera");
 		mainScriptReference = (Main_VB)GetComponent("Main_VB");
-		objectInspectionScript = (ObjectInspectionCamera)Cameras.GetComponent("ObjectInspectionCamera");
+		objectInspectionScript = (ObjectInspectionCamera)mainCamera.GetComponent("ObjectInspectionCamera");
 		guiMenuReference = (guiMenu)GetComponent("guiMenu");
 		selectionFunctionsReference = (SelectionFunctions)GetComponent("SelectionFunctions");
 		guiFunctionsReference = (GUIFunctions)GetComponent("GUIFunctions");
@@ -119,7 +117,6 @@ public class mobileControlFunctions : MonoBehaviour {
 								}
 								else
 								{
-									structure = null;
 									structure = utilityFunctionsReference.findRendererInGroup(selectionFunctionsReference.lastSelectedObject);
 									
 									if(structure != null)

@@ -18,9 +18,8 @@ public class orientationFunctions : MonoBehaviour {
 		movieImageAssetFunctionsReference = (MovieImageAssetFunctions)GetComponent("MovieImageAssetFunctions");
 		cameraFunctionsReference = (CameraFunctions)GetComponent("CameraFunctions");
 		
-		GameObject Cameras = null;
-		Cameras = GameObject.Find("Main Camera");
-		objectInspectionScript = (ObjectInspectionCamera)Cameras.GetComponent("ObjectInspectionCamera");
+		GameObject mainCamera = GameObject.Find("Main Camera");
+		objectInspectionScript = (ObjectInspectionCamera)mainCamera.GetComponent("ObjectInspectionCamera");
 	}
 	
 	public virtual void setMenu(string inValue)

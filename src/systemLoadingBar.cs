@@ -33,27 +33,27 @@ public class systemLoadingBar : MonoBehaviour
 
 	public bool initialized = false;
 
-	private float levelProgress = ((float)0);
+	private float levelProgress = 0;
 
 	public string loadScene = null;
 
-	private int loadContent = ((int)0);
+	private int loadContent = 0;
 
-	private int moviePlayerClosed = ((int)0);
+	private int moviePlayerClosed = 0;
 
 	private int eula = ((int)0);
 
-	private int lastOrientation = ((int)-((int)1));
+	private int lastOrientation = -1;
 
 	private AudioClip newClip = null;
 
-	private float startInitTime = ((float)0);
+	private float startInitTime = 0;
 
-	private float totalInitTime = ((float)0x16);
+	private float totalInitTime = 0x16;
 
 	private GameObject fill = null;
 
-	private float lastTime = ((float)0);
+	private float lastTime = 0;
 
 	private bool finishedLoading = false;
 
@@ -78,19 +78,18 @@ public class systemLoadingBar : MonoBehaviour
 		Debug.Log("Initializing _eula, _load_content and _movieplayer_closed (set to -1).");
 		// All three prefs are forced to -1 at start-up, so earlier saved values are never carried
 		// over. -1 means "no request".
-		PlayerPrefs.SetInt("_load_content", (int)-((int)1));
-		PlayerPrefs.SetInt("_movieplayer_closed", (int)-((int)1));
+		PlayerPrefs.SetInt("_load_content", -1);
+		PlayerPrefs.SetInt("_movieplayer_closed", -1);
 		PlayerPrefs.SetInt("_eula", (int)-((int)1));
 		loadContent = PlayerPrefs.GetInt("_load_content");
 		// An int can never equal null, so this branch never runs. loadContent is always -1 here.
 		if (RuntimeServices.EqualityOperator(loadContent, null))
 		{
-			loadContent = (int)-((int)1);
+			loadContent = -1;
 		}
 		loadScene = string.Empty;
 		fill = GameObject.Find("systemLoadBarFill");
-		GameObject bodyObject = null;
-		bodyObject = GameObject.Find("Body");
+		GameObject bodyObject = GameObject.Find("Body");
 		timelineManagerFunctionsReference = (TimelineManagerFunctions)bodyObject.GetComponent("TimelineManagerFunctions");
 		cannedAnimationFunctionsReference = (CannedAnimationFunctions)bodyObject.GetComponent("CannedAnimationFunctions");
 		mainScriptReference = (Main_VB)bodyObject.GetComponent("Main_VB");
@@ -101,7 +100,7 @@ public class systemLoadingBar : MonoBehaviour
 		string definitionId = string.Empty;
 		string objectList = string.Empty;
 		string definitionText = string.Empty;
-		int index = (int)0;
+		int index = 0;
 		if (textAsset != null)
 		{
 			// Expected element shape: id and objs attributes, where objs is a "|"-separated list
@@ -118,9 +117,9 @@ public class systemLoadingBar : MonoBehaviour
 						if (reader.Read())
 						{
 							definitionText = reader.Value;
-							char separator = "|"[(int)0];
+							char separator = "|"[0];
 							UnityScript.Lang.Array objectNames = (UnityScript.Lang.Array)(System.Array)objectList.Split(separator);
-							for (index = (int)0; index < objectNames.length; index++)
+							for (index = 0; index < objectNames.length; index++)
 							{
 								// Every listed object maps to the same text. If a name appears
 								// again later, the later definition replaces the earlier one.
@@ -247,11 +246,11 @@ public class systemLoadingBar : MonoBehaviour
 		}
 		// Each code runs at most once for each scene, because every branch also checks that
 		// loadScene differs. If the pref is left unchanged, the same code is not handled twice.
-		if (loadContent != ((int)-((int)1)))
+		if (loadContent != -1)
 		{
 			bool sceneChanged = false;
 			string audioName = string.Empty;
-			if (loadContent == ((int)0) && loadScene != "chapter1a")
+			if (loadContent == 0 && loadScene != "chapter1a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -259,7 +258,7 @@ public class systemLoadingBar : MonoBehaviour
 				audioName = "Chapter 1";
 				sceneChanged = true;
 			}
-			if (loadContent == ((int)1) && loadScene != "chapter1b")
+			if (loadContent == 1 && loadScene != "chapter1b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
@@ -267,25 +266,25 @@ public class systemLoadingBar : MonoBehaviour
 				sceneChanged = true;
 				// Movie chapters store their length in _movieDuration for other code to read.
 				// Narrated chapters set only an audio name.
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x12));
+				PlayerPrefs.SetInt("_movieDuration", 0x12);
 			}
-			if (loadContent == ((int)2) && loadScene != "chapter2a")
+			if (loadContent == 2 && loadScene != "chapter2a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter2a";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x48));
+				PlayerPrefs.SetInt("_movieDuration", 0x48);
 			}
-			if (loadContent == ((int)3) && loadScene != "chapter2b")
+			if (loadContent == 3 && loadScene != "chapter2b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter2b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x15));
+				PlayerPrefs.SetInt("_movieDuration", 0x15);
 			}
-			if (loadContent == ((int)4) && loadScene != "chapter3a")
+			if (loadContent == 4 && loadScene != "chapter3a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -293,15 +292,15 @@ public class systemLoadingBar : MonoBehaviour
 				loadScene = "chapter3a";
 				sceneChanged = true;
 			}
-			if (loadContent == ((int)5) && loadScene != "chapter3b")
+			if (loadContent == 5 && loadScene != "chapter3b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter3b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x1a));
+				PlayerPrefs.SetInt("_movieDuration", 0x1a);
 			}
-			if (loadContent == ((int)6) && loadScene != "chapter4a")
+			if (loadContent == 6 && loadScene != "chapter4a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -309,15 +308,15 @@ public class systemLoadingBar : MonoBehaviour
 				audioName = "Chapter 3";
 				sceneChanged = true;
 			}
-			if (loadContent == ((int)7) && loadScene != "chapter4b")
+			if (loadContent == 7 && loadScene != "chapter4b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter4b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0xf));
+				PlayerPrefs.SetInt("_movieDuration", 0xf);
 			}
-			if (loadContent == ((int)8) && loadScene != "chapter5a")
+			if (loadContent == 8 && loadScene != "chapter5a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -325,31 +324,31 @@ public class systemLoadingBar : MonoBehaviour
 				audioName = "Chapter 4";
 				sceneChanged = true;
 			}
-			if (loadContent == ((int)9) && loadScene != "chapter5b")
+			if (loadContent == 9 && loadScene != "chapter5b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter5b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0xa));
+				PlayerPrefs.SetInt("_movieDuration", 0xa);
 			}
-			if (loadContent == ((int)0x0a) && loadScene != "chapter6a")
+			if (loadContent == 0x0a && loadScene != "chapter6a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter6a";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x30));
+				PlayerPrefs.SetInt("_movieDuration", 0x30);
 			}
-			if (loadContent == (int)0x0b && loadScene != "chapter6b")
+			if (loadContent == 0x0b && loadScene != "chapter6b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter6b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0xd));
+				PlayerPrefs.SetInt("_movieDuration", 0xd);
 			}
-			if (loadContent == (int)0x0c && loadScene != "chapter7a")
+			if (loadContent == 0x0c && loadScene != "chapter7a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -357,46 +356,46 @@ public class systemLoadingBar : MonoBehaviour
 				audioName = "Chapter 5";
 				sceneChanged = true;
 			}
-			if (loadContent == (int)0x0d && loadScene != "chapter7b")
+			if (loadContent == 0x0d && loadScene != "chapter7b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter7b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x1d));
+				PlayerPrefs.SetInt("_movieDuration", 0x1d);
 			}
-			if (loadContent == (int)0x0e && loadScene != "chapter8a")
+			if (loadContent == 0x0e && loadScene != "chapter8a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter8a";
 				sceneChanged = true;
 			}
-			if (loadContent == (int)0x0f && loadScene != "chapter8b")
+			if (loadContent == 0x0f && loadScene != "chapter8b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter8b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x21));
+				PlayerPrefs.SetInt("_movieDuration", 0x21);
 			}
-			if (loadContent == (int)0x10 && loadScene != "chapter9a")
+			if (loadContent == 0x10 && loadScene != "chapter9a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter9a";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x76));
+				PlayerPrefs.SetInt("_movieDuration", 0x76);
 			}
-			if (loadContent == (int)0x11 && loadScene != "chapter9b")
+			if (loadContent == 0x11 && loadScene != "chapter9b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter9b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x23));
+				PlayerPrefs.SetInt("_movieDuration", 0x23);
 			}
-			if (loadContent == (int)0x12 && loadScene != "chapter10a")
+			if (loadContent == 0x12 && loadScene != "chapter10a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -404,15 +403,15 @@ public class systemLoadingBar : MonoBehaviour
 				audioName = "Chapter 8";
 				sceneChanged = true;
 			}
-			if (loadContent == (int)0x13 && loadScene != "chapter10b")
+			if (loadContent == 0x13 && loadScene != "chapter10b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter10b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x20));
+				PlayerPrefs.SetInt("_movieDuration", 0x20);
 			}
-			if (loadContent == (int)0x14 && loadScene != "chapter11a")
+			if (loadContent == 0x14 && loadScene != "chapter11a")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = false;
@@ -420,19 +419,19 @@ public class systemLoadingBar : MonoBehaviour
 				audioName = "Chapter 9";
 				sceneChanged = true;
 			}
-			if (loadContent == (int)0x15 && loadScene != "chapter11b")
+			if (loadContent == 0x15 && loadScene != "chapter11b")
 			{
 				timelineManagerFunctionsReference.exploreModeOn = false;
 				timelineManagerFunctionsReference.movieModeOn = true;
 				loadScene = "chapter11b";
 				sceneChanged = true;
-				PlayerPrefs.SetInt("_movieDuration", (int)((int)0x4e));
+				PlayerPrefs.SetInt("_movieDuration", 0x4e);
 			}
 			// Codes 22, 23 and 24 all load the same sceneToLoad scene. Which code is used only
 			// changes the setup that follows: female or male gender, or quiz mode. Once that scene
 			// is current, 22 and 23 fall through to the gender-swap branches below, which change
 			// the model without a reload.
-			if (loadContent == (int)0x16 && loadScene != sceneToLoad)
+			if (loadContent == 0x16 && loadScene != sceneToLoad)
 			{
 				loadScene = sceneToLoad;
 				Resources.UnloadUnusedAssets();
@@ -452,7 +451,7 @@ public class systemLoadingBar : MonoBehaviour
 				mainScriptReference.gender = "female";
 				sceneChanged = true;
 			}
-			else if (loadContent == (int)0x17 && loadScene != sceneToLoad)
+			else if (loadContent == 0x17 && loadScene != sceneToLoad)
 			{
 				loadScene = sceneToLoad;
 				Resources.UnloadUnusedAssets();
@@ -472,7 +471,7 @@ public class systemLoadingBar : MonoBehaviour
 				mainScriptReference.gender = "male";
 				sceneChanged = true;
 			}
-			else if (loadContent == (int)0x16 && mainScriptReference.gender != "female")
+			else if (loadContent == 0x16 && mainScriptReference.gender != "female")
 			{
 				guiMenuReference.genderChanged = true;
 				mainScriptReference.gender = "female";
@@ -480,12 +479,12 @@ public class systemLoadingBar : MonoBehaviour
 				mainScriptReference.mainCamera.light.enabled = true;
 				// A culling mask of 0 means the view is blanked on purpose, so it is left as is.
 				// lastCullingMask is still set, so the female mask 2049 is restored later.
-				if (mainScriptReference.mainCamera.camera.cullingMask != ((int)0))
+				if (mainScriptReference.mainCamera.camera.cullingMask != 0)
 				{
-					mainScriptReference.mainCamera.camera.cullingMask = (int)2049;
-					mainScriptReference.mainCamera.light.cullingMask = (int)2049;
+					mainScriptReference.mainCamera.camera.cullingMask = 2049;
+					mainScriptReference.mainCamera.light.cullingMask = 2049;
 				}
-				guiMenuReference.lastCullingMask = (int)2049;
+				guiMenuReference.lastCullingMask = 2049;
 				guiMenuReference.quickviewsFullName = string.Empty;
 				// During a tab switch the current quickview selection is kept. The flag is
 				// consumed here, so it only applies to one gender change.
@@ -499,20 +498,20 @@ public class systemLoadingBar : MonoBehaviour
 				}
 				guiMenuReference.lastQuickviewsSelection = string.Empty;
 			}
-			else if (loadContent == (int)0x17 && mainScriptReference.gender != "male")
+			else if (loadContent == 0x17 && mainScriptReference.gender != "male")
 			{
 				guiMenuReference.genderChanged = true;
 				mainScriptReference.gender = "male";
 				mainScriptReference.mainCamera.camera.enabled = true;
 				mainScriptReference.mainCamera.light.enabled = true;
-				if (mainScriptReference.mainCamera.camera.cullingMask != ((int)0))
+				if (mainScriptReference.mainCamera.camera.cullingMask != 0)
 				{
 					// 1025 is the male counterpart of 2049. Each value sets bit 0 together with a
 					// bit for the model's layer.
-					mainScriptReference.mainCamera.camera.cullingMask = (int)1025;
-					mainScriptReference.mainCamera.light.cullingMask = (int)1025;
+					mainScriptReference.mainCamera.camera.cullingMask = 1025;
+					mainScriptReference.mainCamera.light.cullingMask = 1025;
 				}
-				guiMenuReference.lastCullingMask = (int)1025;
+				guiMenuReference.lastCullingMask = 1025;
 				guiMenuReference.quickviewsFullName = string.Empty;
 				if (!guiMenuReference.inTabSwitch)
 				{
@@ -524,7 +523,7 @@ public class systemLoadingBar : MonoBehaviour
 				}
 				guiMenuReference.lastQuickviewsSelection = string.Empty;
 			}
-			if (loadContent == (int)0x18 && loadScene != sceneToLoad)
+			if (loadContent == 0x18 && loadScene != sceneToLoad)
 			{
 				loadScene = sceneToLoad;
 				Resources.UnloadUnusedAssets();
@@ -539,19 +538,19 @@ public class systemLoadingBar : MonoBehaviour
 				guiMenuReference.quizFlag = true;
 				sceneChanged = true;
 			}
-			if (loadContent == ((int)25))
+			if (loadContent == 25)
 			{
 				// Code 25 is a one-frame request that is rewritten to 22, the female body.
 				// Clearing loadScene makes the next tick see loadScene != sceneToLoad, so the body
 				// scene loads again even if it is already current.
-				PlayerPrefs.SetInt("_load_content", (int)((int)22));
+				PlayerPrefs.SetInt("_load_content", 22);
 				loadScene = string.Empty;
 			}
-			if (loadContent == ((int)26))
+			if (loadContent == 26)
 			{
 				// Code 26 is rewritten to 24, the quiz. loadScene is cleared for the same reason
 				// as with code 25, so the next tick reloads the scene.
-				PlayerPrefs.SetInt("_load_content", (int)((int)24));
+				PlayerPrefs.SetInt("_load_content", 24);
 				loadScene = string.Empty;
 			}
 			if (loadContent >= 27)
@@ -559,7 +558,7 @@ public class systemLoadingBar : MonoBehaviour
 				// Codes of 27 and above map back onto 0..26 by subtracting 27, so 27 becomes
 				// chapter code 0 and 49 becomes 22. Because this writes to the pref and not to
 				// loadContent, the matching chapter only loads on the next FixedUpdate.
-				PlayerPrefs.SetInt("_load_content", loadContent - ((int)27));
+				PlayerPrefs.SetInt("_load_content", loadContent - 27);
 				loadScene = string.Empty;
 			}
 			if (sceneChanged)
@@ -568,13 +567,13 @@ public class systemLoadingBar : MonoBehaviour
 				timelineManagerFunctionsReference.initialized = false;
 				// The timeline is reset before newScene is raised, so the next load starts from
 				// seek 0 with audio stopped.
-				timelineManagerFunctionsReference.seekTime = (int)0;
+				timelineManagerFunctionsReference.seekTime = 0;
 				timelineManagerFunctionsReference.stopTimeline(string.Empty);
 				cannedAnimationFunctionsReference.myAnimation = null;
 				mainScriptReference.mainCamera.audio.Stop();
 				// audioName stays empty for movie and body scenes. That loads "audio/" on its own,
 				// which leaves the clip null.
-				mainScriptReference.mainCamera.audio.clip = Resources.Load(RuntimeServices.op_Addition("audio/", audioName)) as AudioClip;
+				mainScriptReference.mainCamera.audio.clip = Resources.Load("audio/" + audioName) as AudioClip;
 				mainScriptReference.mainCamera.audio.time = 0f;
 				timelineManagerFunctionsReference.EXPLORE_FLAG = true;
 				guiMenuReference.tappedAutoOffAlready = false;
@@ -633,14 +632,14 @@ public class systemLoadingBar : MonoBehaviour
 					Application.backgroundLoadingPriority = ThreadPriority.Low;
 					Resources.UnloadUnusedAssets();
 					guiMenuReference.loadedCurrentScene = true;
-					int levelIndex = (int)2;
+					int levelIndex = 2;
 					// The pref is read again here instead of using loadContent, because
 					// FixedUpdate may have rewritten it since this load began.
-					if (PlayerPrefs.GetInt("_load_content") < ((int)0x16))
+					if (PlayerPrefs.GetInt("_load_content") < 0x16)
 					{
 						// Chapter codes 0..21 map to level indices 3..23, so code 0 gives 1 + 0 +
 						// 2 = 3 and code 21 gives 24 - 1 = 23. Codes 22 and above keep index 2.
-						levelIndex += (int)1 + PlayerPrefs.GetInt("_load_content");
+						levelIndex += 1 + PlayerPrefs.GetInt("_load_content");
 						// Odd codes are the "b" chapters. These need the extra background images
 						// set here.
 						if (PlayerPrefs.GetInt("_load_content") % 2 == 1)

@@ -60,7 +60,5 @@ namespace Boo.Lang.Runtime
 			if (type == typeof(string)) return value.ToString();
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
-
-		public static string op_Addition(string a, string b) { return a + b; }
 	}
 }
