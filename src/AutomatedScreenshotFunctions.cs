@@ -56,7 +56,7 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 			// bars. For example, at 1024x768 with 100 px of bars the side is 668, so widthMod =
 			// (1024 - 668) / 2 = 178.
 			int widthMod = (Screen.width - (Screen.height - guiHeight)) / 2;
-			int heightMod = 59;
+			int heightMod = guiMenuReference.bottomBarHeight;
 			Texture2D tex = null;
 			Texture2D newTex = null;
 			byte[] bytes = null;
@@ -82,14 +82,14 @@ public class AutomatedScreenshotFunctions : MonoBehaviour {
 					yield return new WaitForEndOfFrame();
 										
 					widthMod = (Screen.width - (Screen.height - guiHeight)) / 2;
-					heightMod = 59;
+					heightMod = guiMenuReference.bottomBarHeight;
 					 
 					// The square is the full height between the bars. Screen.height must exceed
 					// guiHeight, or the texture size is zero or negative.
 					tex = new Texture2D(Screen.height-guiHeight, Screen.height-guiHeight, TextureFormat.RGB24, false);
-					// ReadPixels counts y from the bottom of the screen, so heightMod is a fixed
-					// offset up from the bottom edge. It must run after WaitForEndOfFrame so the
-					// finished frame is read.
+					// ReadPixels counts y from the bottom of the screen, so heightMod, the bottom bar's
+					// height, is the offset up from the bottom edge. It must run after WaitForEndOfFrame
+					// so the finished frame is read.
 					tex.ReadPixels(new Rect(widthMod, heightMod, Screen.height-guiHeight, Screen.height-guiHeight), 0, 0);
 					
 					newTex = resizeScreenshot(tex, 144, 144);

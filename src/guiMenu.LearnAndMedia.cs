@@ -356,7 +356,7 @@ public partial class guiMenu : MonoBehaviour {
 	
 	public virtual void showMediaViews () {
 		int hzOffset = 0;
-		int y2 = 0;
+		int rowSpace = 0;
 		int vertSpace = 0;
 		string filename = string.Empty;
 		int index = 0;
@@ -375,7 +375,7 @@ public partial class guiMenu : MonoBehaviour {
 		// 800-576=224, /9≈24.
 		hzOffset = (int)(Mathf.Min (48, (Mathf.Min (Screen.width,1024f * Screen.height / 768f) - 576)/9));
 		
-		y2 = (int)(24 * scaleMod);
+		rowSpace = (int)(24 * scaleMod);
 		vertSpace = (int)(25 * scaleMod);
 		
 		// Both galleries always start from the first item, because qvStart is reset to 0 on every
@@ -391,7 +391,7 @@ public partial class guiMenu : MonoBehaviour {
 			if (index%8 == 0) {
 				if (index != qvStart) {
 					GUILayout.BeginVertical ();
-						GUILayout.Space (y2);
+						GUILayout.Space (rowSpace);
 					GUILayout.EndVertical ();
 				} else {
 					GUILayout.BeginVertical ();
@@ -460,7 +460,7 @@ public partial class guiMenu : MonoBehaviour {
 			if (index%9 == 0) {
 				if (index != qvStart) {
 					GUILayout.BeginVertical ();
-						GUILayout.Space (y2);
+						GUILayout.Space (rowSpace);
 					GUILayout.EndVertical ();
 				} else {
 					GUILayout.BeginVertical ();

@@ -108,7 +108,7 @@ public partial class guiMenu : MonoBehaviour {
 						Screen.showCursor = true;
 					}
 				}
-				else if (Input.mousePosition.y <= 59 && Input.mousePosition.y >= 0)
+				else if (Input.mousePosition.y <= bottomBarHeight && Input.mousePosition.y >= 0)
 				{
 					if (referenceManager.telestrater().showCustomCursor)
 					{
