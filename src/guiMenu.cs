@@ -252,11 +252,8 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
   /// </summary>
   public virtual void setSpinnerImages() {
     this.spinnerTextures = new UnityEngine.Texture2D[12];
-    {
-      int index = 0;
-      for (; index < 12; ++index) {
-        this.spinnerTextures[index] = UnityEngine.Resources.Load("textures_hd/SPINNER/Spinner-" + (index + 1)) as UnityEngine.Texture2D;
-      }
+    for (int index = 0; index < 12; ++index) {
+      this.spinnerTextures[index] = UnityEngine.Resources.Load("textures_hd/SPINNER/Spinner-" + (index + 1)) as UnityEngine.Texture2D;
     }
   }
   
@@ -269,11 +266,8 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
   /// cleared before UnloadUnusedAssets so the textures count as unused and can be freed.
   /// </summary>
   public virtual void destroySpinnerImages() {
-    {
-      int index = 0;
-      for (; index < 12; ++index) {
-        this.spinnerTextures[index] = null;
-      }
+    for (int index = 0; index < 12; ++index) {
+      this.spinnerTextures[index] = null;
     }
     UnityEngine.Resources.UnloadUnusedAssets();
   }
@@ -301,8 +295,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
     this.imageViews = new System.Collections.Generic.List<quickviewsObject>();
     this.movieViews = new System.Collections.Generic.List<quickviewsObject>();
     this.ancestorList = new UnityScript.Lang.Array();
-    UnityEngine.GameObject main = null;
-    main = UnityEngine.GameObject.Find("Main Camera");
+    UnityEngine.GameObject main = UnityEngine.GameObject.Find("Main Camera");
     this.helpSkin = (UnityEngine.GUISkin) UnityEngine.Resources.Load("HelpSkin");
     this.touchingGUI = false;
     // Awake replaces the constructor's layout sizes with the same base numbers times
@@ -346,8 +339,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour {
     // Covers the full screen size as it is when Awake runs. It is not updated here if the screen
     // size changes later.
     this.marketingRect = new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height);
-    UnityEngine.GameObject loadbarfill = null;
-    loadbarfill = UnityEngine.GameObject.Find("systemLoadBarFill");
+    UnityEngine.GameObject loadbarfill = UnityEngine.GameObject.Find("systemLoadBarFill");
     this.systemLoadingBarReference = (systemLoadingBar) loadbarfill.GetComponent("systemLoadingBar");
     this.quickviewsFlag = true;
     this.quizzingMode = false;
