@@ -7,7 +7,7 @@ public partial class guiMenu {
 	{
 		GUI.skin = searchSkin;
 		
-		int xAdjust = 14; //How much the search text is inset relative to the search result box.
+		int textInset = 14; //How much the search text is inset relative to the search result box.
 		
 		// The Max keeps the bubble and its 30 px header below the top bar when the screen is
 		// short.
@@ -46,7 +46,7 @@ public partial class guiMenu {
 			
 			GUI.skin = searchSkin;
 			
-			GUI.Label(new Rect(searchResultsRect.x+5,searchResultsRect.y+xAdjust,searchResultsRect.width,searchItemHeight), searchingIndicator, "SearchText");
+			GUI.Label(new Rect(searchResultsRect.x+5,searchResultsRect.y+textInset,searchResultsRect.width,searchItemHeight), searchingIndicator, "SearchText");
 			// A new search always starts the results on the first page.
 			resultsPage = 0;
 		}
@@ -64,7 +64,7 @@ public partial class guiMenu {
 			
 			GUI.skin = searchSkin;
 			
-			GUI.Label(new Rect(searchResultsRect.x+5,searchResultsRect.y+xAdjust,searchResultsRect.width,searchItemHeight), "Please provide a search string of at least 3 characters.", "SearchText");
+			GUI.Label(new Rect(searchResultsRect.x+5,searchResultsRect.y+textInset,searchResultsRect.width,searchItemHeight), "Please provide a search string of at least 3 characters.", "SearchText");
 			searchResultsHeight = searchItemHeight;
 		}
 		if(showSearchResults && !searchFunctionsReference.isSearching()) //Show search results.
@@ -114,7 +114,7 @@ public partial class guiMenu {
 				
 				GUI.skin = searchSkin;
 				searchScrollPosition = GUI.BeginScrollView (new Rect(searchResultsRect.x,searchResultsRect.y,searchResultsRect.width,searchResultsRect.height), searchScrollPosition, 
-				new Rect(0, 0, searchResultsRect.width-15, results.length*searchItemHeight+xAdjust));
+				new Rect(0, 0, searchResultsRect.width-15, results.length*searchItemHeight+textInset));
 				
 				
 				if(results.length > 0)
@@ -152,7 +152,7 @@ public partial class guiMenu {
 							}
 						}
 						
-						GUI.Label (new Rect(230,i*searchItemHeight+xAdjust,100,searchItemHeight),(results[i] as ResultObject).system,"SearchText");
+						GUI.Label (new Rect(230,i*searchItemHeight+textInset,100,searchItemHeight),(results[i] as ResultObject).system,"SearchText");
 						string resultName = (results[i] as ResultObject).origStr;
 						Vector2 dimensions = GUI.skin.GetStyle("SearchText").CalcSize(new GUIContent(resultName));
 						// Names wider than 220 px are wrapped at 220, and their height is measured
@@ -168,8 +168,8 @@ public partial class guiMenu {
 						{
 							if (visFlag == false)
 							{
-								if(GUI.Button (new Rect(5,i*searchItemHeight+xAdjust,dimensions.x,dimensions.y), resultName, "SearchText") || 
-								(GUI.Button (new Rect(searchResultsRect.width-69 -30,i*searchItemHeight+xAdjust,32,searchItemHeight), "Add", "SearchText")))
+								if(GUI.Button (new Rect(5,i*searchItemHeight+textInset,dimensions.x,dimensions.y), resultName, "SearchText") || 
+								(GUI.Button (new Rect(searchResultsRect.width-69 -30,i*searchItemHeight+textInset,32,searchItemHeight), "Add", "SearchText")))
 								{
 									visibilityFunctionsReference.showObjectByID((results[i] as ResultObject).val.ToString());
 									showSearchResults=false;
@@ -177,8 +177,8 @@ public partial class guiMenu {
 									addedDisplay = (results[i] as ResultObject).origStr;
 								}
 							}
-							else if( (GUI.Button (new Rect(5,i*searchItemHeight+xAdjust,dimensions.x,dimensions.y), resultName,"SearchText")) || 
-								(GUI.Button (new Rect(searchResultsRect.width-81 -30,i*searchItemHeight+xAdjust,42,searchItemHeight), "Select", "SearchText")) )
+							else if( (GUI.Button (new Rect(5,i*searchItemHeight+textInset,dimensions.x,dimensions.y), resultName,"SearchText")) || 
+								(GUI.Button (new Rect(searchResultsRect.width-81 -30,i*searchItemHeight+textInset,42,searchItemHeight), "Select", "SearchText")) )
 							{
 								// Holding shift adds to the current selection instead of replacing
 								// it.
@@ -190,8 +190,8 @@ public partial class guiMenu {
 								selectionFunctionsReference.lastSelectedObject = (GameObject)xmlFunctionsReference.gamObjHash[(results[i] as ResultObject).val];
 								showSearchResults=false;
 							}
-							GUI.Label(new Rect(searchResultsRect.width-43 -30,i*searchItemHeight-1+xAdjust,4,searchItemHeight), "|","SearchText");
-							if( GUI.Button (new Rect(searchResultsRect.width-37 -30,i*searchItemHeight+xAdjust,37,searchItemHeight), "Go To", "SearchText"))
+							GUI.Label(new Rect(searchResultsRect.width-43 -30,i*searchItemHeight-1+textInset,4,searchItemHeight), "|","SearchText");
+							if( GUI.Button (new Rect(searchResultsRect.width-37 -30,i*searchItemHeight+textInset,37,searchItemHeight), "Go To", "SearchText"))
 							{
 								// Go To always replaces the selection. Zoom visibility is set
 								// before the object is shown and zoomed.
@@ -207,8 +207,8 @@ public partial class guiMenu {
 						else
 						{
 							GUI.skin = vbSkin; 
-							if(GUI.Button(new Rect(5*guiModifier(),i*searchItemHeight+xAdjust,220*guiModifier(),searchItemHeight), resultName, "resultsText") ||
-							(GUI.Button (new Rect(searchResultsRect.width-110*guiModifier(),i*searchItemHeight+xAdjust,110*guiModifier(),searchItemHeight), "Available in 3D Anatomy Atlas", "resultsText")))
+							if(GUI.Button(new Rect(5*guiModifier(),i*searchItemHeight+textInset,220*guiModifier(),searchItemHeight), resultName, "resultsText") ||
+							(GUI.Button (new Rect(searchResultsRect.width-110*guiModifier(),i*searchItemHeight+textInset,110*guiModifier(),searchItemHeight), "Available in 3D Anatomy Atlas", "resultsText")))
 							{
 								atlasAdMessage = true;
 								atlasAdMessageTime = Time.time;
@@ -220,7 +220,7 @@ public partial class guiMenu {
 					}
 				}
 				else
-					GUI.Label (new Rect(5,0*searchItemHeight+xAdjust,searchResultsRect.width,searchItemHeight), "Your search returned 0 results.","SearchText");
+					GUI.Label (new Rect(5,0*searchItemHeight+textInset,searchResultsRect.width,searchItemHeight), "Your search returned 0 results.","SearchText");
 				GUI.EndScrollView();
 				
 				if(showSearchAZIndex == true)
