@@ -298,18 +298,10 @@ public partial class guiMenu : MonoBehaviour
 			
 			mainScriptReference.joystick.transform.position = mainScriptReference.q;
 		
-			// The joystick scale shrinks as the screen grows taller than initScreenHeight. The x
-			// value is then copied to y and z to keep scaling uniform.
+			// The joystick scale shrinks as the screen grows taller than initScreenHeight, the same
+			// on x, y and z to keep scaling uniform.
 			float joystickSize = (.225f * (mainScriptReference.initScreenHeight/Screen.height));
-			Vector3 tempScale = mainScriptReference.joystick.transform.localScale;  
-			tempScale.x = joystickSize;
-			mainScriptReference.joystick.transform.localScale = tempScale; 
-			tempScale = mainScriptReference.joystick.transform.localScale;
-			tempScale.y = tempScale.x; 
-			mainScriptReference.joystick.transform.localScale = tempScale; 
-			tempScale = mainScriptReference.joystick.transform.localScale;
-			tempScale.z = tempScale.x; 
-			mainScriptReference.joystick.transform.localScale = tempScale; 
+			mainScriptReference.joystick.transform.localScale = new Vector3(joystickSize, joystickSize, joystickSize);
 	
 			// The 120-pixel wheel is centred vertically on the joystick anchor, 60 above and 60
 			// below it.

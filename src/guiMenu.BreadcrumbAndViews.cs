@@ -179,10 +179,8 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         int rowsOffset = 0;
         int manualOffset = (int)(5 * guiModifier());
         float roll = 0;
-        UnityEngine.GameObject ancestor = null;
         if (obj != null)
         {
-            ancestor = obj;
             // lastBreadcrumbObj is set here as well, so displayBreadcrumb will not rebuild the
             // list for the same object and will keep this single-entry list.
             this.lastBreadcrumbObj = obj;
@@ -362,7 +360,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             this.qvEnd = 0;
         }
 
-        for (index = this.qvStart; index < views.Count - this.qvEnd * (views.Count - 36); ++index)
+        for (index = this.qvStart; index < (this.qvEnd == 1 ? 36 : views.Count); ++index)
         {
 
             // Adds extra space above the first row so the grid sits below the title labels.

@@ -224,17 +224,8 @@ public partial class guiMenu : MonoBehaviour
 				// The joystick shrinks as the screen grows relative to the start height. With
 				// initScreenHeight 768 and a 1536 px screen, its size is 0.1125.
 				float joystickSize = 0.225f * (mainScriptReference.initScreenHeight / UnityEngine.Screen.height);
-				// localScale is a struct copy, so each axis is set on a copy and written back. The
-				// x value is copied to y and then z, giving a uniform scale.
-				UnityEngine.Vector3 scl = mainScriptReference.joystick.transform.localScale;
-				scl.x = joystickSize;
-				mainScriptReference.joystick.transform.localScale = scl;
-				scl = mainScriptReference.joystick.transform.localScale;
-				scl.y = scl.x;
-				mainScriptReference.joystick.transform.localScale = scl;
-				scl = mainScriptReference.joystick.transform.localScale;
-				scl.z = scl.x;
-				mainScriptReference.joystick.transform.localScale = scl;
+				// The scale is uniform: x, y and z all take that size.
+				mainScriptReference.joystick.transform.localScale = new UnityEngine.Vector3(joystickSize, joystickSize, joystickSize);
 				mainScriptReference.wheel.guiTexture.pixelInset = new UnityEngine.Rect(15 * guiModifier(), 
 				                                             mainScriptReference.p.y - 60 * guiModifier(),
 				                                             120 * guiModifier(),
